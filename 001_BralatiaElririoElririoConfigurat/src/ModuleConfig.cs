@@ -16,8 +16,8 @@ namespace Bralatia.Elririo.ElririoConfiguration
 				string filePath = "";
 				// Relative paths resolve against the current working directory: the local Config
 				// folder wins over the one two levels up.
-				if (File.Exists("Config\\Elririo.Config"))  filePath = "Config\\Elririo.Config";
-				else if (File.Exists("..\\..\\Config\\Elririo.Config"))  filePath = "..\\..\\Config\\Elririo.Config";
+				if (File.Exists("Config/Elririo.Config"))  filePath = "Config/Elririo.Config";
+				else if (File.Exists("../../Config/Elririo.Config"))  filePath = "../../Config/Elririo.Config";
 								
 				if (filePath != "")
 				{
@@ -46,8 +46,8 @@ namespace Bralatia.Elririo.ElririoConfiguration
 			try
 			{
 				string filePath = "";
-				if (File.Exists("Config\\Elririo.Config"))  filePath = "Config\\Elririo.Config";
-				else if (File.Exists("..\\..\\Config\\Elririo.Config"))  filePath = "..\\..\\Config\\Elririo.Config";                
+				if (File.Exists("Config/Elririo.Config"))  filePath = "Config/Elririo.Config";
+				else if (File.Exists("../../Config/Elririo.Config"))  filePath = "../../Config/Elririo.Config";                
 
 				// Saving only overwrites an existing file; if neither path exists, nothing is
 				// written and no file is created.

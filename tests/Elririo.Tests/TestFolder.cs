@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Mono.Data.Sqlite;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Elririo.Tests
+{
+	/// <summary>
+	/// A copy of the client folder (Config, Files, Images, CrystalReport, a fresh Data/Elririo.mdb
+	/// made from Data/Elririo.sql) as the working directory, the way the program is started.
+	/// </summary>
+	public static class TestFolder
+	{
+		public static readonly string Client = FindClient();
+		public static readonly string Root = Path.Combine(Path.GetTempPath(), "elririo-tests-" + Guid.NewGuid().ToString("N"));
+
+		static string FindClient()
+		{
+			string dir = Path.GetDirectoryName(new Uri(typeof(TestFolder).Assembly.CodeBase).LocalPath);
+			while (!Directory.Exists(Path.Combine(dir, "002_BralatiaElririoElririoClient")))
+				dir = Path.GetDirectoryName(dir);
+			return Path.Combine(dir, "002_BralatiaElririoElririoClient");
+		}
+
+		/// <summary>Lays the folder anew and makes it the working directory.</summary>
+		public static void Reset()
+		{
+			Directory.SetCurrentDirectory(Path.GetTempPath());
+			if (Directory.Exists(Root)) Directory.Delete(Root, true);
+			foreach (string sub in new[] { "Config", "Files", "Images", "CrystalReport" })
+			{
+				Directory.CreateDirectory(Path.Combine(Root, sub));
+				if (Directory.Exists(Path.Combine(Client, sub)))
+					foreach (string file in Directory.GetFiles(Path.Combine(Client, sub)))
+						File.Copy(file, Path.Combine(Root, sub, Path.GetFileName(file)));
+			}
+			Directory.CreateDirectory(Path.Combine(Root, "Data", "Backup"));
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + Path.Combine(Root, "Data", "Elririo.mdb")))
+			{
+				connection.Open();
+				SqliteCommand command = connection.CreateCommand();
+				command.CommandText = File.ReadAllText(Path.Combine(Client, "Data", "Elririo.sql"));
+				command.ExecuteNonQuery();
+			}
+			Directory.SetCurrentDirectory(Root);
+		}
+
+		/// <summary>Runs SQL on the test database and returns the first column of the first row.</summary>
+		public static object Scalar(string sql)
+		{
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + Path.Combine(Root, "Data", "Elririo.mdb")))
+			{
+				connection.Open();
+				SqliteCommand command = connection.CreateCommand();
+				command.CommandText = sql;
+				return command.ExecuteScalar();
+			}
+		}
+
+		/// <summary>Calls a private member of a form (a click handler, a field) as the form itself does.</summary>
+		public static object Call(object target, string method, params object[] args)
+		{
+			return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+				.Invoke(target, args);
+		}
+
+		public static T Field<T>(object target, string name)
+		{
+			return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+				.GetValue(target);
+		}
+
+		/// <summary>Clicks the toolbar button at the given position, as the form's ButtonClick handler sees it.</summary>
+		public static void ClickToolBar(Form form, string toolBar, int index)
+		{
+			ToolBar bar = Field<ToolBar>(form, toolBar);
+			MethodInfo onButtonClick = typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
+			onButtonClick.Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons[index]) });
+		}
+	}
+}
