@@ -81,5 +81,29 @@ namespace Elririo.Tests
 			MethodInfo onButtonClick = typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
 			onButtonClick.Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons[index]) });
 		}
+			/// <summary>
+		/// Runs action on the first form of type T that opens (a dialog shown with ShowDialog, say),
+		/// then closes it, so that a modal window does not block the test. Not for MessageBox.
+		/// </summary>
+		public static void WhenShown<T>(Action<T> action) where T : Form
+		{
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form is T && form.Visible)
+					{
+						timer.Stop();
+						timer.Dispose();
+						try { action((T)form); }
+						finally { form.Close(); }
+						return;
+					}
+				}
+			};
+			timer.Start();
+		}
 	}
 }
