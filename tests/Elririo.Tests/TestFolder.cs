@@ -81,7 +81,8 @@ namespace Elririo.Tests
 			MethodInfo onButtonClick = typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
 			onButtonClick.Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons[index]) });
 		}
-			/// <summary>
+
+		/// <summary>
 		/// Runs action on the first form of type T that opens (a dialog shown with ShowDialog, say),
 		/// then closes it, so that a modal window does not block the test. Not for MessageBox.
 		/// </summary>
