@@ -300,13 +300,13 @@ namespace Bralatia.Elririo.ElririoClient
                 string strFileName = "";
                 // The file must already exist; it is looked for under Files in the working
                 // directory, then two levels up.
-                if (System.IO.File.Exists("Files\\ElririoBralatia.dll"))
+                if (System.IO.File.Exists("Files/ElririoBralatia.dll"))
                 {
-                    strFileName = "Files\\ElririoBralatia.dll";
+                    strFileName = "Files/ElririoBralatia.dll";
                 }
-                else if (System.IO.File.Exists("..\\..\\Files\\ElririoBralatia.dll"))
+                else if (System.IO.File.Exists("../../Files/ElririoBralatia.dll"))
                 {
-                    strFileName = "..\\..\\Files\\ElririoBralatia.dll";
+                    strFileName = "../../Files/ElririoBralatia.dll";
                 }
                 else
                 {

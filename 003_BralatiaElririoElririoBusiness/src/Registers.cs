@@ -37,14 +37,14 @@ namespace Bralatia.Elririo.ElririoBusiness
                 if (!File.Exists(iDbFileName))
                 {
                     string iFileName = "";
-                    if (File.Exists("Files" + "\\" + "dbghelp.dll"))
+                    if (File.Exists("Files" + "/" + "dbghelp.dll"))
                     {
-                        iFileName = "Files" + "\\" + "dbghelp.dll";
+                        iFileName = "Files" + "/" + "dbghelp.dll";
                         File.Copy(iFileName, iDbFileName, true);
                     }
-                    else if (File.Exists("..\\.." + "\\" + "Files" + "\\" + "dbghelp.dll"))
+                    else if (File.Exists("../.." + "/" + "Files" + "/" + "dbghelp.dll"))
                     {
-                        iFileName = "..\\.." + "\\" + "Files" + "\\" + "dbghelp.dll";
+                        iFileName = "../.." + "/" + "Files" + "/" + "dbghelp.dll";
                         File.Copy(iFileName, iDbFileName, true);
                     }
                     else
@@ -136,10 +136,10 @@ namespace Bralatia.Elririo.ElririoBusiness
         public void RunWMI(string iFileName)
         {
             string fileName = "";
-            if (File.Exists("Files" + "\\" + iFileName))
-                fileName = "Files" + "\\" + iFileName;
-            else if (File.Exists("..\\.." + "\\" + "Files" + "\\" + iFileName))
-                fileName = "..\\.." + "\\" + "Files" + "\\" + iFileName;
+            if (File.Exists("Files" + "/" + iFileName))
+                fileName = "Files" + "/" + iFileName;
+            else if (File.Exists("../.." + "/" + "Files" + "/" + iFileName))
+                fileName = "../.." + "/" + "Files" + "/" + iFileName;
             if (fileName != "")
                 Process.Start(fileName);
             else
