@@ -606,16 +606,16 @@ namespace Bralatia.Elririo.ElririoClient
 		/// <summary>
 		/// Relative paths resolve against the current working directory. Images\ is tried first,
 		/// then two levels up, for example when running from bin\Debug. "冰山.jpg" gives
-		/// "Images\冰山.jpg" or "..\..\Images\冰山.jpg".
+		/// "Images/冰山.jpg" or "../../Images/冰山.jpg".
 		/// </summary>
 		private string GetBackgroundImageUrl(string iImageUrl)
 		{
 			// Returns "" when neither location has the file, and callers test for "" before
 			// loading.
-			if (File.Exists(@"Images\"+iImageUrl))
-				return @"Images\"+iImageUrl;
-			else if (File.Exists(@"..\..\Images\"+iImageUrl))
-				return @"..\..\Images\"+iImageUrl;			
+			if (File.Exists("Images/"+iImageUrl))
+				return "Images/"+iImageUrl;
+			else if (File.Exists("../../Images/"+iImageUrl))
+				return "../../Images/"+iImageUrl;			
 			else
 				return "";
 		}
