@@ -1,4 +1,5 @@
 -- Schema of Data/Elririo.mdb (SQLite, reached through the OleDb replacement in stubs/OleDb).
+-- Dates are text 'yyyy-MM-dd HH:mm:ss' (with .fffffff when not whole seconds), as Mono.Data.Sqlite writes a DateTime.
 CREATE TABLE Elririo_Products (ProductId VARCHAR(20) PRIMARY KEY, ProductName VARCHAR(150), ProductAlias VARCHAR(150), Operator VARCHAR(10), OperationTime DATETIME);
 CREATE TABLE Elririo_Colors (ColorId VARCHAR(20) PRIMARY KEY, ColorName VARCHAR(30), Operator VARCHAR(10), OperationTime DATETIME);
 CREATE TABLE Elririo_Types (TypeId VARCHAR(20) PRIMARY KEY, TypeName VARCHAR(150), Operator VARCHAR(10), OperationTime DATETIME);
