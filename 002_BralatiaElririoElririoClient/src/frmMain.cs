@@ -455,6 +455,7 @@ namespace Bralatia.Elririo.ElririoClient
 				{
 					// The exit runs in finally, so a failed log write is reported but never keeps
 					// the user from quitting.
+					this.Closing-=new System.ComponentModel.CancelEventHandler(this.frmMain_Closing);
 					Application.Exit();
 				}
 			}
@@ -481,6 +482,7 @@ namespace Bralatia.Elririo.ElririoClient
 					//使用finally无论是否发生异常都会执行的语句
 				finally
 				{
+					this.Closing-=new System.ComponentModel.CancelEventHandler(this.frmMain_Closing);
 					Application.Exit();
 				}
 			}
