@@ -392,7 +392,7 @@ namespace Bralatia.Elririo.ElririoClient
 			DataGridTextBoxColumn operatorcolumn=new DataGridTextBoxColumn();
 			operatorcolumn.HeaderText="操作者";
 			operatorcolumn.MappingName="Operator";
-			operatorcolumn.Width=80;
+			operatorcolumn.Width=64;
 			operatorcolumn.NullText="";
 			operatorcolumn.Alignment=System.Windows.Forms.HorizontalAlignment.Center;
 
