@@ -1,11 +1,85 @@
+using System;
+using System.Data;
 using System.Windows.Forms;
-using Bralatia.Elririo.ElririoBusiness;
 
 namespace Bralatia.Elririo.ElririoClient
 {
-	// PLACEHOLDER: to be written.
-	public class frmCardInputProduct : Form
+	/// <summary>
+	/// 选择产品型号：选中的名称放在 frmCardQuery.productName，未选择则保持为空。
+	/// </summary>
+	public class frmCardInputProduct : System.Windows.Forms.Form
 	{
-		public frmCardInputProduct(System.Data.DataTable iTable) { }
+		private System.Windows.Forms.ListBox lstProduct;
+		private System.Windows.Forms.Button btnOK;
+		private System.Windows.Forms.Button btnExit;
+
+		public frmCardInputProduct(DataTable iTable)
+		{
+			InitializeComponent();
+			lstProduct.DisplayMember="ProductName";
+			lstProduct.DataSource=iTable;
+		}
+
+		#region Windows 窗体设计器生成的代码
+		private void InitializeComponent()
+		{
+			this.lstProduct = new System.Windows.Forms.ListBox();
+			this.btnOK = new System.Windows.Forms.Button();
+			this.btnExit = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			// 
+			// lstProduct
+			// 
+			this.lstProduct.Location = new System.Drawing.Point(8, 8);
+			this.lstProduct.Name = "lstProduct";
+			this.lstProduct.Size = new System.Drawing.Size(176, 200);
+			this.lstProduct.TabIndex = 0;
+			this.lstProduct.DoubleClick += new System.EventHandler(this.btnOK_Click);
+			// 
+			// btnOK
+			// 
+			this.btnOK.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.btnOK.Location = new System.Drawing.Point(16, 216);
+			this.btnOK.Name = "btnOK";
+			this.btnOK.TabIndex = 1;
+			this.btnOK.Text = "确定";
+			this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+			// 
+			// btnExit
+			// 
+			this.btnExit.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.btnExit.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.btnExit.Location = new System.Drawing.Point(104, 216);
+			this.btnExit.Name = "btnExit";
+			this.btnExit.TabIndex = 2;
+			this.btnExit.Text = "退出";
+			// 
+			// frmCardInputProduct
+			// 
+			this.AcceptButton = this.btnOK;
+			this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
+			this.BackColor = System.Drawing.Color.Ivory;
+			this.CancelButton = this.btnExit;
+			this.ClientSize = new System.Drawing.Size(192, 248);
+			this.ControlBox = false;
+			this.Controls.Add(this.btnExit);
+			this.Controls.Add(this.btnOK);
+			this.Controls.Add(this.lstProduct);
+			this.Name = "frmCardInputProduct";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+			this.Text = "选择产品型号";
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+
+		private void btnOK_Click(object sender, System.EventArgs e)
+		{
+			if(lstProduct.SelectedIndex!=-1)
+			{
+				frmCardQuery.productName=lstProduct.Text;
+				this.Close();
+			}
+		}
 	}
 }
