@@ -1,0 +1,113 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using Bralatia.Elririo.ElririoBusiness;
+using Bralatia.Elririo.ElririoClient;
+using Xunit;
+
+namespace Elririo.Tests
+{
+	public class CardInputTests
+	{
+		static Assist Start()
+		{
+			TestFolder.Reset();
+			TestFolder.Scalar("INSERT INTO Elririo_Products (ProductId, ProductName) VALUES ('1', 'TDR-8');" +
+				"INSERT INTO Elririo_Colors (ColorId, ColorName) VALUES ('1', '银灰');" +
+				"INSERT INTO Elririo_Types (TypeId, TypeName) VALUES ('1', '22寸')");
+			Assist assist = new Assist();
+			assist.EmployeeId = "888888";
+			return assist;
+		}
+
+		// Chooses the first name in the picker that opens next, as a click on 确定 does.
+		static void Pick<T>(string list) where T : Form
+		{
+			TestFolder.WhenShown<T>(p =>
+			{
+				TestFolder.Field<ListBox>(p, list).SelectedIndex = 0;
+				TestFolder.Call(p, "btnOK_Click", null, EventArgs.Empty);
+			});
+		}
+
+		static string Save(frmCardInput f)
+		{
+			Assert.True((bool)TestFolder.Call(f, "CheckChanged"));
+			return (string)TestFolder.Call(f, "SaveCards");
+		}
+
+		[Fact]
+		public void NewCardWithPickedNamesIsSavedAndFoundByTheQuery()
+		{
+			Assist assist = Start();
+			var main = new frmMain(assist);
+			main.Show();
+			var f = new frmCardInput(main, assist);
+			f.Show();
+			TestFolder.ClickToolBar(f, "tbCardInput", 0);
+			Pick<frmCardInputProduct>("lstProduct");
+			TestFolder.Call(f, "btnProductSearch_Click", null, EventArgs.Empty);
+			Pick<frmCardInputColor>("lstColor");
+			TestFolder.Call(f, "btnColorSearch_Click", null, EventArgs.Empty);
+			Pick<frmCardInputType>("lstType");
+			TestFolder.Call(f, "btnTypeSearch_Click", null, EventArgs.Empty);
+			TestFolder.Field<TextBox>(f, "txtFrameId").Text = "F-001";
+			Assert.DoesNotContain("失败", Save(f));
+			Assert.Equal("", frmCardQuery.productName + frmCardQuery.colorName + frmCardQuery.typeName);
+
+			DataSet cards = new Cards().GetCards("", "TDR", "银灰", "22寸", "F-001", "", DateTime.Now, DateTime.Now.AddDays(1), false);
+			DataRow card = cards.Tables["Elririo_Cards"].Rows[0];
+			Assert.Equal(13, card["CardId"].ToString().Length);
+			Assert.Equal("管理员", card["EmployeeName"]);
+			Assert.Equal(DateTime.Today, Convert.ToDateTime(card["StartDate"]));
+			f.Dispose();
+			main.Dispose();
+		}
+
+		[Fact]
+		public void SecondCardIsAddedThenDeleted()
+		{
+			Assist assist = Start();
+			TestFolder.Scalar("INSERT INTO Elririo_Cards (CardId, FrameId, StartDate) VALUES ('0000000000001', 'F-001', '2026-01-01 00:00:00')");
+			var main = new frmMain(assist);
+			main.Show();
+			var f = new frmCardInput(main, assist);
+			f.Show();
+			Assert.Equal("第1/1张合格证", TestFolder.Field<TextBox>(f, "txtNavigation").Text);
+			TestFolder.ClickToolBar(f, "tbCardInput", 0);
+			TestFolder.Field<TextBox>(f, "txtFrameId").Text = "F-002";
+			Assert.DoesNotContain("失败", Save(f));
+			Assert.Equal(2L, TestFolder.Scalar("SELECT COUNT(*) FROM Elririo_Cards"));
+
+			TestFolder.ClickToolBar(f, "tbCardInput", 1);
+			Assert.DoesNotContain("失败", Save(f));
+			Assert.Equal("0000000000001", TestFolder.Scalar("SELECT group_concat(CardId) FROM Elririo_Cards"));
+			f.Dispose();
+			main.Dispose();
+		}
+
+		[Fact]
+		public void QuerySearchButtonsFillTheirBoxesThroughThePickers()
+		{
+			Assist assist = Start();
+			var main = new frmMain(assist);
+			main.Show();
+			var f = new frmCardQuery(main, assist);
+			f.Show();
+			// Closed without a choice, the box stays as it was.
+			TestFolder.WhenShown<frmCardInputProduct>(p => { });
+			TestFolder.Call(f, "btnProductSearch_Click", null, EventArgs.Empty);
+			Assert.Equal("", TestFolder.Field<TextBox>(f, "txtProductName").Text);
+			Pick<frmCardInputProduct>("lstProduct");
+			TestFolder.Call(f, "btnProductSearch_Click", null, EventArgs.Empty);
+			Pick<frmCardInputColor>("lstColor");
+			TestFolder.Call(f, "btnColorSearch_Click", null, EventArgs.Empty);
+			Pick<frmCardInputType>("lstType");
+			TestFolder.Call(f, "btnTypeSearch_Click", null, EventArgs.Empty);
+			Assert.Equal("TDR-8/银灰/22寸", TestFolder.Field<TextBox>(f, "txtProductName").Text + "/" +
+				TestFolder.Field<TextBox>(f, "txtColorName").Text + "/" + TestFolder.Field<TextBox>(f, "txtTypeName").Text);
+			f.Dispose();
+			main.Dispose();
+		}
+	}
+}
