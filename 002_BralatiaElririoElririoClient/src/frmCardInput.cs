@@ -346,6 +346,7 @@ namespace Bralatia.Elririo.ElririoClient
 			// 
 			// dtpStartDate
 			// 
+			this.dtpStartDate.Format = System.Windows.Forms.DateTimePickerFormat.Short;
 			this.dtpStartDate.Location = new System.Drawing.Point(64, 80);
 			this.dtpStartDate.Name = "dtpStartDate";
 			this.dtpStartDate.Size = new System.Drawing.Size(120, 21);
@@ -442,6 +443,8 @@ namespace Bralatia.Elririo.ElririoClient
 						dr["EmployeeId"]=assist.EmployeeId;
 						cards.Tables["Elririo_Cards"].Rows.Add(dr);
 						this.BindingContext[dv].Position=dv.Count-1;
+						// 表原来为空时 Mono 不刷新绑定的控件，这里刷新一次。
+						((CurrencyManager)this.BindingContext[dv]).Refresh();
 						UpdateNavigator(dv.Count,dv.Count);
 					}
 					catch(Exception err)
@@ -586,8 +589,19 @@ namespace Bralatia.Elririo.ElririoClient
 		{
 			try
 			{
-				// 先把文本框里正在输入的值写回当前行，HasChanges 才看得到。
-				this.BindingContext[dv].EndCurrentEdit();
+				// Mono 的 EndCurrentEdit 不把控件的值写回，没有修改也会把当前行标成已修改：
+				// 只在控件的值与当前行不同时才写回并结束编辑，HasChanges 才看得到真正的修改。
+				if(this.BindingContext[dv].Count>0)
+				{
+					DataRow row=((DataRowView)this.BindingContext[dv].Current).Row;
+					foreach(Binding binding in this.BindingContext[dv].Bindings)
+						if(Convert.ToString(row[binding.BindingMemberInfo.BindingField,DataRowVersion.Current])!=Convert.ToString(
+							TypeDescriptor.GetProperties(binding.Control)[binding.PropertyName].GetValue(binding.Control)))
+						{
+							binding.WriteValue();
+							this.BindingContext[dv].EndCurrentEdit();
+						}
+				}
 				return cards.HasChanges();
 			}
 			catch(Exception err)
@@ -618,7 +632,7 @@ namespace Bralatia.Elririo.ElririoClient
 			dgStyle.HeaderBackColor=Color.Ivory;
 			string[] names={"CardId","ProductName","ColorName","TypeName","FrameId","EnginId","StartDate"};
 			string[] headers={"出厂编号","产品型号","产品颜色","车架规格","车架编号","电机编号","出厂日期"};
-			int[] widths={90,80,64,64,90,90,64};
+			int[] widths={96,80,64,64,86,86,64};
 			for(int i=0;i<names.Length;i++)
 			{
 				DataGridTextBoxColumn column=new DataGridTextBoxColumn();
