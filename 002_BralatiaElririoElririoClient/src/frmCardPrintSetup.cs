@@ -471,7 +471,11 @@ namespace Bralatia.Elririo.ElririoClient
 					try
 					{
 						if(CheckChanged())
+						{
 							prints.RejectChanges();
+							// 文本框重新显示恢复后的值（Mono不会因RejectChanges刷新绑定的文本框）
+							BindingContext[prints,"Elririo_Prints"].CancelCurrentEdit();
+						}
 					}
 					catch(Exception ee)
 					{
@@ -483,7 +487,7 @@ namespace Bralatia.Elririo.ElririoClient
 					if(!isError && CheckChanged())
 					{
 						// 选择取消或保存失败时，窗口保持打开，修改保留
-						DialogResult rs = MessageBox.Show("记录还未保存, 是否要保存","提示",MessageBoxButtons.YesNoCancel,MessageBoxIcon.Question); 
+						DialogResult rs = MessageBox.Show("记录还未保存, 是否要保存","提示",MessageBoxButtons.YesNoCancel,MessageBoxIcon.Question);
 						if(rs==DialogResult.Cancel || (rs==DialogResult.Yes && !Save()))
 							break;
 					}
@@ -549,8 +553,16 @@ namespace Bralatia.Elririo.ElririoClient
 		{
 			try
 			{
+				// Mono的EndCurrentEdit不会写入焦点所在文本框正在输入的值（离开文本框时才写入），先写入
+				TextBox txt=this.ActiveControl as TextBox;
+				if(txt!=null)
+					txt.DataBindings[0].WriteValue();
 				BindingContext[prints,"Elririo_Prints"].EndCurrentEdit();
-				return prints.HasChanges();
+				// Mono的EndCurrentEdit即使值未变也把记录标为已修改，所以逐项与原值比较
+				DataRow row=prints.Tables["Elririo_Prints"].Rows[0];
+				foreach(DataColumn column in prints.Tables["Elririo_Prints"].Columns)
+					if(!row[column].Equals(row[column,DataRowVersion.Original]))
+						return true;
 			}
 			catch(Exception ee)
 			{
