@@ -1,3 +1,6 @@
+using System;
+using System.ComponentModel;
+using System.Data;
 using System.Windows.Forms;
 
 namespace Bralatia.Elririo.ElririoClient
@@ -21,6 +24,25 @@ namespace Bralatia.Elririo.ElririoClient
 		public static void EnableMenu(Form iParent)
 		{
 			SetMenu(iParent, true);
+		}
+
+		/// <summary>
+		/// 方法 - 结束当前行的编辑：把与当前行不同的绑定控件的值写回当前行。
+		/// Mono 的 EndCurrentEdit 不把控件的值写回，没有修改也会把当前行标成已修改，
+		/// 所以只在控件的值与当前行不同时才写回并结束编辑，HasChanges 才看得到真正的修改。
+		/// </summary>
+		public static void EndCurrentEdit(BindingManagerBase iManager)
+		{
+			if (iManager.Count == 0)
+				return;
+			DataRow row = ((DataRowView)iManager.Current).Row;
+			foreach (Binding binding in iManager.Bindings)
+				if (Convert.ToString(row[binding.BindingMemberInfo.BindingField, DataRowVersion.Current]) != Convert.ToString(
+					TypeDescriptor.GetProperties(binding.Control)[binding.PropertyName].GetValue(binding.Control)))
+				{
+					binding.WriteValue();
+					iManager.EndCurrentEdit();
+				}
 		}
 
 		private static void SetMenu(Form iParent, bool iEnabled)

@@ -589,19 +589,7 @@ namespace Bralatia.Elririo.ElririoClient
 		{
 			try
 			{
-				// Mono 的 EndCurrentEdit 不把控件的值写回，没有修改也会把当前行标成已修改：
-				// 只在控件的值与当前行不同时才写回并结束编辑，HasChanges 才看得到真正的修改。
-				if(this.BindingContext[dv].Count>0)
-				{
-					DataRow row=((DataRowView)this.BindingContext[dv].Current).Row;
-					foreach(Binding binding in this.BindingContext[dv].Bindings)
-						if(Convert.ToString(row[binding.BindingMemberInfo.BindingField,DataRowVersion.Current])!=Convert.ToString(
-							TypeDescriptor.GetProperties(binding.Control)[binding.PropertyName].GetValue(binding.Control)))
-						{
-							binding.WriteValue();
-							this.BindingContext[dv].EndCurrentEdit();
-						}
-				}
+				ClientAssist.EndCurrentEdit(this.BindingContext[dv]);
 				return cards.HasChanges();
 			}
 			catch(Exception err)

@@ -553,16 +553,8 @@ namespace Bralatia.Elririo.ElririoClient
 		{
 			try
 			{
-				// Mono的EndCurrentEdit不会写入焦点所在文本框正在输入的值（离开文本框时才写入），先写入
-				TextBox txt=this.ActiveControl as TextBox;
-				if(txt!=null)
-					txt.DataBindings[0].WriteValue();
-				BindingContext[prints,"Elririo_Prints"].EndCurrentEdit();
-				// Mono的EndCurrentEdit即使值未变也把记录标为已修改，所以逐项与原值比较
-				DataRow row=prints.Tables["Elririo_Prints"].Rows[0];
-				foreach(DataColumn column in prints.Tables["Elririo_Prints"].Columns)
-					if(!row[column].Equals(row[column,DataRowVersion.Original]))
-						return true;
+				ClientAssist.EndCurrentEdit(BindingContext[prints,"Elririo_Prints"]);
+				return prints.HasChanges();
 			}
 			catch(Exception ee)
 			{

@@ -53,6 +53,15 @@ namespace Bralatia.Elririo.ElririoClient
 			// hold every column BindData reads.
 			dr = iDr;
 			assist = iAssist;
+			// Mono 的打印预览窗口的打印按钮不打印（只在控制台写一行），这里接上。
+			if (Type.GetType("Mono.Runtime") != null)
+				foreach (Control control in dlgPrintPreview.Controls)
+					if (control is ToolBar)
+						((ToolBar)control).ButtonClick += delegate(object s, ToolBarButtonClickEventArgs ev)
+						{
+							if (((ToolBar)s).Buttons.IndexOf(ev.Button) == 0)
+								pdCardQueryDetail.Print();
+						};
 		}
 
 		protected override void Dispose( bool disposing )

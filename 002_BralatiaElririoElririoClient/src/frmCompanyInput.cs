@@ -586,6 +586,7 @@ namespace Bralatia.Elririo.ElririoClient
 							// Restores the loaded values, and the bound text boxes show them
 							// again.
 							companys.RejectChanges();
+							BindingContext[companys,"Elririo_Companys"].CancelCurrentEdit();
 						}
 					}
 					catch(Exception ee)
@@ -749,7 +750,7 @@ namespace Bralatia.Elririo.ElririoClient
 				// Pushes the value still being typed in the focused text box into the row; without
 				// it, HasChanges misses that edit. On any failure this returns false, so callers
 				// treat it as "nothing to save".
-				BindingContext[companys,"Elririo_Companys"].EndCurrentEdit();
+				ClientAssist.EndCurrentEdit(BindingContext[companys,"Elririo_Companys"]);
 				return companys.HasChanges();
 			}
 			catch(Exception ee)
