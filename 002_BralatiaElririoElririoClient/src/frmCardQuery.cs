@@ -713,10 +713,10 @@ namespace Bralatia.Elririo.ElririoClient
                         string iReportPath = "";
                         // The file is tried beside the working directory first, then two folders
                         // up.
-                        if (File.Exists(@"CrystalReport\crtCardQuery.rpt"))
-                            iReportPath = @"CrystalReport\crtCardQuery.rpt";
-                        else if (File.Exists(@"..\..\CrystalReport\crtCardQuery.rpt"))
-                            iReportPath = @"..\..\CrystalReport\crtCardQuery.rpt";
+                        if (File.Exists(@"CrystalReport/crtCardQuery.rpt"))
+                            iReportPath = @"CrystalReport/crtCardQuery.rpt";
+                        else if (File.Exists(@"../../CrystalReport/crtCardQuery.rpt"))
+                            iReportPath = @"../../CrystalReport/crtCardQuery.rpt";
                         else
                         {
                             iReportPath = "";

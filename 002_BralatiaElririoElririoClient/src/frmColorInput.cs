@@ -318,10 +318,10 @@ namespace Bralatia.Elririo.ElririoClient
 					{
 						String strFile="";
 						// The working directory is tried first, then two levels up.
-						if(System.IO.File.Exists("CrystalReport\\crtColorInput.rpt"))
-							strFile="CrystalReport\\crtColorInput.rpt";
-						else if(System.IO.File.Exists("..\\..\\CrystalReport\\crtColorInput.rpt"))
-							strFile="..\\..\\CrystalReport\\crtColorInput.rpt";
+						if(System.IO.File.Exists("CrystalReport/crtColorInput.rpt"))
+							strFile="CrystalReport/crtColorInput.rpt";
+						else if(System.IO.File.Exists("../../CrystalReport/crtColorInput.rpt"))
+							strFile="../../CrystalReport/crtColorInput.rpt";
 						else
 						{
 							strFile="";

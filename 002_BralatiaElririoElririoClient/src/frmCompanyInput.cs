@@ -602,10 +602,10 @@ namespace Bralatia.Elririo.ElririoClient
 						// not; the result is ignored.
 						CheckChanged();
 						string curreport="";
-						if(File.Exists("CrystalReport\\crtCompanyInput.rpt"))
-							curreport="CrystalReport\\crtCompanyInput.rpt";
-						else if(File.Exists("..\\..\\CrystalReport\\crtCompanyInput.rpt"))
-							curreport="..\\..\\CrystalReport\\crtCompanyInput.rpt";
+						if(File.Exists("CrystalReport/crtCompanyInput.rpt"))
+							curreport="CrystalReport/crtCompanyInput.rpt";
+						else if(File.Exists("../../CrystalReport/crtCompanyInput.rpt"))
+							curreport="../../CrystalReport/crtCompanyInput.rpt";
 						else
 						{
 							curreport="";

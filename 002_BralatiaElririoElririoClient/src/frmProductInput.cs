@@ -340,10 +340,10 @@ namespace Bralatia.Elririo.ElririoClient
 					{
 						string ReportFileName;
 						// Looks beside the working directory first, then two levels up.
-						if (File.Exists("CrystalReport\\crtProductInput.rpt"))
-							ReportFileName ="CrystalReport\\crtProductInput.rpt";
-						else if (File.Exists("..\\..\\CrystalReport\\crtProductInput.rpt"))
-							ReportFileName="..\\..\\CrystalReport\\crtProductInput.rpt";
+						if (File.Exists("CrystalReport/crtProductInput.rpt"))
+							ReportFileName ="CrystalReport/crtProductInput.rpt";
+						else if (File.Exists("../../CrystalReport/crtProductInput.rpt"))
+							ReportFileName="../../CrystalReport/crtProductInput.rpt";
 						else
 						{
 							ReportFileName="";

@@ -373,13 +373,13 @@ namespace Bralatia.Elririo.ElririoClient
                     try
                     {
                         string sFileName = "";
-                        if(System.IO.File.Exists(@"CrystalReport\crtTypeInput.rpt"))
+                        if(System.IO.File.Exists(@"CrystalReport/crtTypeInput.rpt"))
                         {
-                            sFileName = @"CrystalReport\crtTypeInput.rpt";
+                            sFileName = @"CrystalReport/crtTypeInput.rpt";
                         }
-                        else if(System.IO.File.Exists(@"..\..\CrystalReport\crtTypeInput.rpt"))
+                        else if(System.IO.File.Exists(@"../../CrystalReport/crtTypeInput.rpt"))
                         {
-                            sFileName = @"..\..\CrystalReport\crtTypeInput.rpt";
+                            sFileName = @"../../CrystalReport/crtTypeInput.rpt";
                         }
                         else
                         {
