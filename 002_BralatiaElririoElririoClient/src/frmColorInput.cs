@@ -480,7 +480,7 @@ namespace Bralatia.Elririo.ElririoClient
 		{
 			try
 			{
-				if(colors !=null)
+				if(colors !=null && dv.Count>0)
 				{
 					int iRow=dgColorInput.CurrentCell.RowNumber;
 					int iCol=dgColorInput.CurrentCell.ColumnNumber;

@@ -422,7 +422,7 @@ namespace Bralatia.Elririo.ElririoClient
 		{
 			try
 			{
-				if(employees !=null)
+				if(employees !=null && dv.Count>0)
 				{
 					// 移开再移回当前单元格，使正在输入的内容写入数据行。
 					int iRow=dgEmployeeInput.CurrentCell.RowNumber;

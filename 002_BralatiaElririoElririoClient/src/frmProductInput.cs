@@ -505,7 +505,7 @@ namespace Bralatia.Elririo.ElririoClient
 		{
 			try
 			{
-				if(this.products != null)
+				if(this.products != null && this.dv.Count > 0)
 				{
 					int intRowNumber = this.dgProductInput.CurrentCell.RowNumber ;
 					int intColumnNumber = this.dgProductInput.CurrentCell.ColumnNumber ;

@@ -581,7 +581,7 @@ namespace Bralatia.Elririo.ElririoClient
         {
             try
             {
-                if(types != null)
+                if(types != null && dv.Count > 0)
                 {
                     int iRow = dgTypeInput.CurrentCell.RowNumber, iCol = dgTypeInput.CurrentCell.ColumnNumber;
                     // Moving the current cell off the grid and back makes the DataGrid commit the
