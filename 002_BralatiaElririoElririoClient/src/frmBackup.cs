@@ -147,18 +147,18 @@ namespace Bralatia.Elririo.ElririoClient
 
 							// Paths are relative to the working directory. The first check is Data
 							// under it, then Data two levels up.
-							if( File.Exists( "Data\\Elririo.mdb" ) )
+							if( File.Exists( "Data/Elririo.mdb" ) )
 							{
-								sourcepath = "Data\\Elririo.mdb" ;
+								sourcepath = "Data/Elririo.mdb" ;
 								// The Backup folder is not created here. If it is missing,
 								// File.Copy throws and the catch shows the message. Overwrite is
 								// on, so each backup replaces the last one.
-								destpath = "Data\\Backup\\Elririo.mdb" ;
+								destpath = "Data/Backup/Elririo.mdb" ;
 							}
-							else if( File.Exists( "..\\..\\Data\\Elririo.mdb" ) )
+							else if( File.Exists( "../../Data/Elririo.mdb" ) )
 							{
-								sourcepath = "..\\..\\Data\\Elririo.mdb" ;
-								destpath = "..\\..\\Data\\Backup\\Elririo.mdb" ;
+								sourcepath = "../../Data/Elririo.mdb" ;
+								destpath = "../../Data/Backup/Elririo.mdb" ;
 							}
 							else
 							{
