@@ -1,85 +1,19 @@
-using System;
 using System.Data;
-using System.Windows.Forms;
 
 namespace Bralatia.Elririo.ElririoClient
 {
 	/// <summary>
 	/// 选择产品颜色：选中的名称放在 frmCardQuery.colorName，未选择则保持为空。
 	/// </summary>
-	public class frmCardInputColor : System.Windows.Forms.Form
+	public class frmCardInputColor : frmCardInputProduct
 	{
-		private System.Windows.Forms.ListBox lstColor;
-		private System.Windows.Forms.Button btnOK;
-		private System.Windows.Forms.Button btnExit;
-
-		public frmCardInputColor(DataTable iTable)
+		public frmCardInputColor(DataTable iTable) : base(iTable,"ColorName","选择产品颜色")
 		{
-			InitializeComponent();
-			lstColor.DisplayMember="ColorName";
-			lstColor.DataSource=iTable;
 		}
 
-		#region Windows 窗体设计器生成的代码
-		private void InitializeComponent()
+		protected override void SetName(string iName)
 		{
-			this.lstColor = new System.Windows.Forms.ListBox();
-			this.btnOK = new System.Windows.Forms.Button();
-			this.btnExit = new System.Windows.Forms.Button();
-			this.SuspendLayout();
-			// 
-			// lstColor
-			// 
-			this.lstColor.Location = new System.Drawing.Point(8, 8);
-			this.lstColor.Name = "lstColor";
-			this.lstColor.Size = new System.Drawing.Size(176, 200);
-			this.lstColor.TabIndex = 0;
-			this.lstColor.DoubleClick += new System.EventHandler(this.btnOK_Click);
-			// 
-			// btnOK
-			// 
-			this.btnOK.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.btnOK.Location = new System.Drawing.Point(16, 216);
-			this.btnOK.Name = "btnOK";
-			this.btnOK.TabIndex = 1;
-			this.btnOK.Text = "确定";
-			this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
-			// 
-			// btnExit
-			// 
-			this.btnExit.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnExit.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.btnExit.Location = new System.Drawing.Point(104, 216);
-			this.btnExit.Name = "btnExit";
-			this.btnExit.TabIndex = 2;
-			this.btnExit.Text = "退出";
-			// 
-			// frmCardInputColor
-			// 
-			this.AcceptButton = this.btnOK;
-			this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
-			this.BackColor = System.Drawing.Color.Ivory;
-			this.CancelButton = this.btnExit;
-			this.ClientSize = new System.Drawing.Size(192, 248);
-			this.ControlBox = false;
-			this.Controls.Add(this.btnExit);
-			this.Controls.Add(this.btnOK);
-			this.Controls.Add(this.lstColor);
-			this.Name = "frmCardInputColor";
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-			this.Text = "选择产品颜色";
-			this.ResumeLayout(false);
-
-		}
-		#endregion
-
-		private void btnOK_Click(object sender, System.EventArgs e)
-		{
-			if(lstColor.SelectedIndex!=-1)
-			{
-				frmCardQuery.colorName=lstColor.Text;
-				this.Close();
-			}
+			frmCardQuery.colorName=iName;
 		}
 	}
 }

@@ -6,35 +6,49 @@ namespace Bralatia.Elririo.ElririoClient
 {
 	/// <summary>
 	/// 选择产品型号：选中的名称放在 frmCardQuery.productName，未选择则保持为空。
+	/// frmCardInputColor 和 frmCardInputType 以同样的方式选择颜色和车架规格。
 	/// </summary>
 	public class frmCardInputProduct : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.ListBox lstProduct;
+		private System.Windows.Forms.ListBox lstName;
 		private System.Windows.Forms.Button btnOK;
 		private System.Windows.Forms.Button btnExit;
 
-		public frmCardInputProduct(DataTable iTable)
+		public frmCardInputProduct(DataTable iTable) : this(iTable,"ProductName","选择产品型号")
+		{
+		}
+
+		protected frmCardInputProduct(DataTable iTable,string iNameColumn,string iText)
 		{
 			InitializeComponent();
-			lstProduct.DisplayMember="ProductName";
-			lstProduct.DataSource=iTable;
+			this.Text=iText;
+			lstName.DisplayMember=iNameColumn;
+			lstName.DataSource=iTable;
+		}
+
+		/// <summary>
+		/// 方法 - 把选中的名称交给打开本窗口的窗体
+		/// </summary>
+		protected virtual void SetName(string iName)
+		{
+			frmCardQuery.productName=iName;
 		}
 
 		#region Windows 窗体设计器生成的代码
 		private void InitializeComponent()
 		{
-			this.lstProduct = new System.Windows.Forms.ListBox();
+			this.lstName = new System.Windows.Forms.ListBox();
 			this.btnOK = new System.Windows.Forms.Button();
 			this.btnExit = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
-			// lstProduct
+			// lstName
 			// 
-			this.lstProduct.Location = new System.Drawing.Point(8, 8);
-			this.lstProduct.Name = "lstProduct";
-			this.lstProduct.Size = new System.Drawing.Size(176, 200);
-			this.lstProduct.TabIndex = 0;
-			this.lstProduct.DoubleClick += new System.EventHandler(this.btnOK_Click);
+			this.lstName.Location = new System.Drawing.Point(8, 8);
+			this.lstName.Name = "lstName";
+			this.lstName.Size = new System.Drawing.Size(176, 200);
+			this.lstName.TabIndex = 0;
+			this.lstName.DoubleClick += new System.EventHandler(this.btnOK_Click);
 			// 
 			// btnOK
 			// 
@@ -64,10 +78,9 @@ namespace Bralatia.Elririo.ElririoClient
 			this.ControlBox = false;
 			this.Controls.Add(this.btnExit);
 			this.Controls.Add(this.btnOK);
-			this.Controls.Add(this.lstProduct);
+			this.Controls.Add(this.lstName);
 			this.Name = "frmCardInputProduct";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-			this.Text = "选择产品型号";
 			this.ResumeLayout(false);
 
 		}
@@ -75,9 +88,9 @@ namespace Bralatia.Elririo.ElririoClient
 
 		private void btnOK_Click(object sender, System.EventArgs e)
 		{
-			if(lstProduct.SelectedIndex!=-1)
+			if(lstName.SelectedIndex!=-1)
 			{
-				frmCardQuery.productName=lstProduct.Text;
+				SetName(lstName.Text);
 				this.Close();
 			}
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using Bralatia.Elririo.ElririoBusiness;
 using Bralatia.Elririo.ElririoClient;
@@ -21,11 +22,11 @@ namespace Elririo.Tests
 		}
 
 		// Chooses the first name in the picker that opens next, as a click on 确定 does.
-		static void Pick<T>(string list) where T : Form
+		static void Pick<T>() where T : Form
 		{
 			TestFolder.WhenShown<T>(p =>
 			{
-				TestFolder.Field<ListBox>(p, list).SelectedIndex = 0;
+				p.Controls.OfType<ListBox>().Single().SelectedIndex = 0;
 				TestFolder.Call(p, "btnOK_Click", null, EventArgs.Empty);
 			});
 		}
@@ -45,11 +46,11 @@ namespace Elririo.Tests
 			var f = new frmCardInput(main, assist);
 			f.Show();
 			TestFolder.ClickToolBar(f, "tbCardInput", 0);
-			Pick<frmCardInputProduct>("lstProduct");
+			Pick<frmCardInputProduct>();
 			TestFolder.Call(f, "btnProductSearch_Click", null, EventArgs.Empty);
-			Pick<frmCardInputColor>("lstColor");
+			Pick<frmCardInputColor>();
 			TestFolder.Call(f, "btnColorSearch_Click", null, EventArgs.Empty);
-			Pick<frmCardInputType>("lstType");
+			Pick<frmCardInputType>();
 			TestFolder.Call(f, "btnTypeSearch_Click", null, EventArgs.Empty);
 			TestFolder.Field<TextBox>(f, "txtFrameId").Text = "F-001";
 			Assert.DoesNotContain("失败", Save(f));
@@ -98,11 +99,11 @@ namespace Elririo.Tests
 			TestFolder.WhenShown<frmCardInputProduct>(p => { });
 			TestFolder.Call(f, "btnProductSearch_Click", null, EventArgs.Empty);
 			Assert.Equal("", TestFolder.Field<TextBox>(f, "txtProductName").Text);
-			Pick<frmCardInputProduct>("lstProduct");
+			Pick<frmCardInputProduct>();
 			TestFolder.Call(f, "btnProductSearch_Click", null, EventArgs.Empty);
-			Pick<frmCardInputColor>("lstColor");
+			Pick<frmCardInputColor>();
 			TestFolder.Call(f, "btnColorSearch_Click", null, EventArgs.Empty);
-			Pick<frmCardInputType>("lstType");
+			Pick<frmCardInputType>();
 			TestFolder.Call(f, "btnTypeSearch_Click", null, EventArgs.Empty);
 			Assert.Equal("TDR-8/银灰/22寸", TestFolder.Field<TextBox>(f, "txtProductName").Text + "/" +
 				TestFolder.Field<TextBox>(f, "txtColorName").Text + "/" + TestFolder.Field<TextBox>(f, "txtTypeName").Text);

@@ -93,8 +93,10 @@ namespace Elririo.Tests
 			TestFolder.Reset();
 			string pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
 			DateTime start = DateTime.Now.AddSeconds(-1);
+			// The print button of the detail's print preview, as a user prints the card.
+			TestFolder.WhenShown<PrintPreviewDialog>(preview => TestFolder.ClickToolBar(preview.Controls.OfType<ToolBar>().Single(), 0));
 			using (frmCardQueryDetail detail = Detail(new Assist()))
-				TestFolder.Field<PrintDocument>(detail, "pdCardQueryDetail").Print();
+				TestFolder.Call(detail, "btnPrint_Click", null, null);
 			for (int i = 0; i < 100 && !(Directory.Exists(pdfs) && Directory.GetFiles(pdfs, "*.pdf").Any(f => File.GetLastWriteTime(f) > start)); i++)
 				Thread.Sleep(200);
 			Assert.Contains(Directory.GetFiles(pdfs, "*.pdf"), f => File.GetLastWriteTime(f) > start);

@@ -61,11 +61,15 @@ namespace Elririo.Tests
 			}
 		}
 
+		const BindingFlags All = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
+
 		/// <summary>Calls a private member of a form (a click handler, a field) as the form itself does.</summary>
 		public static object Call(object target, string method, params object[] args)
 		{
-			return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
-				.Invoke(target, args);
+			Type type = target.GetType();
+			while (type.GetMethod(method, All) == null)
+				type = type.BaseType;
+			return type.GetMethod(method, All).Invoke(target, args);
 		}
 
 		public static T Field<T>(object target, string name)
@@ -77,7 +81,11 @@ namespace Elririo.Tests
 		/// <summary>Clicks the toolbar button at the given position, as the form's ButtonClick handler sees it.</summary>
 		public static void ClickToolBar(Form form, string toolBar, int index)
 		{
-			ToolBar bar = Field<ToolBar>(form, toolBar);
+			ClickToolBar(Field<ToolBar>(form, toolBar), index);
+		}
+
+		public static void ClickToolBar(ToolBar bar, int index)
+		{
 			MethodInfo onButtonClick = typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
 			onButtonClick.Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons[index]) });
 		}
