@@ -486,6 +486,8 @@ namespace Bralatia.Elririo.ElririoClient
 						if(CheckChanged())
 						{
 							cards.RejectChanges();
+							// 绑定的控件重新显示恢复后的值（Mono 不会因 RejectChanges 刷新）。
+							this.BindingContext[dv].CancelCurrentEdit();
 							UpdateNavigator(this.BindingContext[dv].Position+1,dv.Count);
 						}
 					}

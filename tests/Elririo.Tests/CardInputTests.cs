@@ -83,6 +83,12 @@ namespace Elririo.Tests
 			TestFolder.ClickToolBar(f, "tbCardInput", 1);
 			Assert.DoesNotContain("失败", Save(f));
 			Assert.Equal("0000000000001", TestFolder.Scalar("SELECT group_concat(CardId) FROM Elririo_Cards"));
+
+			// 取消 puts the saved value back in the box, and nothing is left to save.
+			TestFolder.Field<TextBox>(f, "txtFrameId").Text = "F-009";
+			TestFolder.ClickToolBar(f, "tbCardInput", 3);
+			Assert.Equal("F-001", TestFolder.Field<TextBox>(f, "txtFrameId").Text);
+			Assert.False((bool)TestFolder.Call(f, "CheckChanged"));
 			f.Dispose();
 			main.Dispose();
 		}
