@@ -53,14 +53,18 @@ namespace Bralatia.Elririo.ElririoClient
 			// hold every column BindData reads.
 			dr = iDr;
 			assist = iAssist;
-			// Mono 的打印预览窗口的打印按钮不打印（只在控制台写一行），这里接上。
+			// Mono 的打印预览窗口的打印按钮不打印（只在控制台写一行），这里接上；
+			// 预览把文档的 PrintController 换成了预览用的，打印前换回打印机的。
 			if (Type.GetType("Mono.Runtime") != null)
 				foreach (Control control in dlgPrintPreview.Controls)
 					if (control is ToolBar)
 						((ToolBar)control).ButtonClick += delegate(object s, ToolBarButtonClickEventArgs ev)
 						{
 							if (((ToolBar)s).Buttons.IndexOf(ev.Button) == 0)
+							{
+								pdCardQueryDetail.PrintController = new StandardPrintController();
 								pdCardQueryDetail.Print();
+							}
 						};
 		}
 

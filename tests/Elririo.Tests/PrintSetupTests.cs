@@ -92,14 +92,20 @@ namespace Elririo.Tests
 		{
 			TestFolder.Reset();
 			string pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
-			DateTime start = DateTime.Now.AddSeconds(-1);
+			Directory.CreateDirectory(pdfs);
+			string[] before = Directory.GetFiles(pdfs, "*.pdf");
 			// The print button of the detail's print preview, as a user prints the card.
-			TestFolder.WhenShown<PrintPreviewDialog>(preview => TestFolder.ClickToolBar(preview.Controls.OfType<ToolBar>().Single(), 0));
+			// After the preview has drawn its page, as a user clicks it.
+			TestFolder.WhenShown<PrintPreviewDialog>(preview =>
+			{
+				for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(100); }
+				TestFolder.ClickToolBar(preview.Controls.OfType<ToolBar>().Single(), 0);
+			});
 			using (frmCardQueryDetail detail = Detail(new Assist()))
 				TestFolder.Call(detail, "btnPrint_Click", null, null);
-			for (int i = 0; i < 100 && !(Directory.Exists(pdfs) && Directory.GetFiles(pdfs, "*.pdf").Any(f => File.GetLastWriteTime(f) > start)); i++)
+			for (int i = 0; i < 150 && Directory.GetFiles(pdfs, "*.pdf").Except(before).Count() == 0; i++)
 				Thread.Sleep(200);
-			Assert.Contains(Directory.GetFiles(pdfs, "*.pdf"), f => File.GetLastWriteTime(f) > start);
+			Assert.NotEmpty(Directory.GetFiles(pdfs, "*.pdf").Except(before));
 		}
 	}
 }
