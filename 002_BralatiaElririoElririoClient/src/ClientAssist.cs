@@ -45,6 +45,22 @@ namespace Bralatia.Elririo.ElririoClient
 				}
 		}
 
+		/// <summary>
+		/// 方法 - 网格里按 Tab 时，Mono 把 Tab 字符交给刚离开的单元格的编辑框，编辑框便当作内容已改，
+		/// 以后移到这一列的别的行时把这段旧内容写进那一行；这里让 Tab 字符不算修改。
+		/// </summary>
+		public static void IgnoreTabChar(DataGrid iGrid)
+		{
+			foreach (DataGridColumnStyle column in iGrid.TableStyles[0].GridColumnStyles)
+				((DataGridTextBoxColumn)column).TextBox.KeyPress += new KeyPressEventHandler(TabCharPressed);
+		}
+
+		private static void TabCharPressed(object sender, KeyPressEventArgs e)
+		{
+			if (e.KeyChar == '\t')
+				((DataGridTextBox)sender).IsInEditOrNavigateMode = true;
+		}
+
 		private static void SetMenu(Form iParent, bool iEnabled)
 		{
 			if (iParent == null || iParent.Menu == null)

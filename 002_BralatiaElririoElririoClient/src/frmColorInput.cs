@@ -210,7 +210,11 @@ namespace Bralatia.Elririo.ElririoClient
 						// New rows are stamped here because UpdateTrace only restamps Modified
 						// rows.
 						dr["OperationTime"]=System.DateTime.Now;
+						// 加行、删行和取消时重新绑定网格：Mono 的网格在空表加第一行时出错，
+						// 删掉最后一行后当前单元格留在已不存在的行上。
+						dgColorInput.DataSource=null;
 						colors.Tables["Elririo_Colors"].Rows.Add(dr);
+						dgColorInput.DataSource=dv;
 						dgColorInput.Refresh();
 						// Column 1 is ColorName, so the cursor lands where the user types.
 						dgColorInput.CurrentCell=new DataGridCell(colors.Tables["Elririo_Colors"].Rows.Count-1,1);
@@ -238,7 +242,9 @@ namespace Bralatia.Elririo.ElririoClient
 								// table indexes can differ.
 								if(dr["ColorId"].ToString()==dgColorInput[dgColorInput.CurrentCell.RowNumber,0].ToString())
 								{
+									dgColorInput.DataSource=null;
 									dr.Delete();
+									dgColorInput.DataSource=dv;
 									UpdateNavigator(dgColorInput.CurrentCell.RowNumber+1,colors.Tables["Elririo_Colors"].Rows.Count);
 									return;
 								}
@@ -300,7 +306,9 @@ namespace Bralatia.Elririo.ElririoClient
 					{
 						if(CheckChanged())
 						{
+							dgColorInput.DataSource=null;
 							colors.RejectChanges();
+							dgColorInput.DataSource=dv;
 							UpdateNavigator(dgColorInput.CurrentCell.RowNumber+1,colors.Tables["Elririo_Colors"].Rows.Count);
 						}
 					}
@@ -438,6 +446,7 @@ namespace Bralatia.Elririo.ElririoClient
 				try
 				{
 					CreateStyles(dgColorInput);
+					ClientAssist.IgnoreTabChar(dgColorInput);
 					dv=new DataView(colors.Tables["Elririo_Colors"]);
 					// Rows can be added only through the New button, which fills the key and trace
 					// fields.

@@ -201,7 +201,11 @@ namespace Bralatia.Elririo.ElririoClient
 						dr["EmployeeBackground"]="";
 						dr["Operator"]=assist.EmployeeId;
 						dr["OperationTime"]=System.DateTime.Now;
+						// 加行、删行和取消时重新绑定网格：Mono 的网格在空表加第一行时出错，
+						// 删掉最后一行后当前单元格留在已不存在的行上。
+						dgEmployeeInput.DataSource=null;
 						employees.Tables["Elririo_Employees"].Rows.Add(dr);
+						dgEmployeeInput.DataSource=dv;
 						dgEmployeeInput.Refresh();
 						dgEmployeeInput.CurrentCell=new DataGridCell(employees.Tables["Elririo_Employees"].Rows.Count-1,0);
 						UpdateNavigator(dgEmployeeInput.CurrentCell.RowNumber+1,
@@ -224,7 +228,9 @@ namespace Bralatia.Elririo.ElririoClient
 								// 网格第0列为员工代号，按代号找到表中的行。
 								if(dr["EmployeeId"].ToString()==dgEmployeeInput[dgEmployeeInput.CurrentCell.RowNumber,0].ToString())
 								{
+									dgEmployeeInput.DataSource=null;
 									dr.Delete();
+									dgEmployeeInput.DataSource=dv;
 									UpdateNavigator(dgEmployeeInput.CurrentCell.RowNumber+1,employees.Tables["Elririo_Employees"].Rows.Count);
 									return;
 								}
@@ -276,7 +282,9 @@ namespace Bralatia.Elririo.ElririoClient
 					{
 						if(CheckChanged())
 						{
+							dgEmployeeInput.DataSource=null;
 							employees.RejectChanges();
+							dgEmployeeInput.DataSource=dv;
 							UpdateNavigator(dgEmployeeInput.CurrentCell.RowNumber+1,employees.Tables["Elririo_Employees"].Rows.Count);
 						}
 					}
@@ -384,6 +392,7 @@ namespace Bralatia.Elririo.ElririoClient
 				try
 				{
 					CreateStyles(dgEmployeeInput);
+					ClientAssist.IgnoreTabChar(dgEmployeeInput);
 					dv=new DataView(employees.Tables["Elririo_Employees"]);
 					// 只能用新增按钮加行，它填好密码和操作记录。
 					dv.AllowNew=false;
@@ -429,7 +438,7 @@ namespace Bralatia.Elririo.ElririoClient
 					int iCol=dgEmployeeInput.CurrentCell.ColumnNumber;
 					dgEmployeeInput.CurrentCell=new DataGridCell(-1,-1);
 					dgEmployeeInput.CurrentCell=new DataGridCell(iRow,iCol);
-					this.BindingContext[employees,"Elririo_Employees"].EndCurrentEdit();
+					this.BindingContext[dv].EndCurrentEdit();
 				}
 			}
 			catch(Exception err)

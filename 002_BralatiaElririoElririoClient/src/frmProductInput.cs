@@ -218,7 +218,11 @@ namespace Bralatia.Elririo.ElririoClient
 						newProductRow["ProductAlias"] = "";
 						newProductRow["Operator"] = assist.EmployeeId;
 						newProductRow["OperationTime"] = System.DateTime.Now;
+						// 加行、删行和取消时重新绑定网格：Mono 的网格在空表加第一行时出错，
+						// 删掉最后一行后当前单元格留在已不存在的行上。
+						dgProductInput.DataSource = null ;
 						products.Tables["Elririo_Products"].Rows.Add(newProductRow) ;
+						dgProductInput.DataSource = dv ;
 						// 刷新DataGrid
 						dgProductInput.Refresh() ;
 						// 将当前单元格移动到新加行
@@ -250,7 +254,9 @@ namespace Bralatia.Elririo.ElririoClient
 								// 判断行的主键是否与当前行的主键相等
 								if(deleteRow["ProductId"].ToString() == dgProductInput[dgProductInput.CurrentCell.RowNumber , 0].ToString())
 								{
+									dgProductInput.DataSource = null ;
 									deleteRow.Delete() ;
+									dgProductInput.DataSource = dv ;
 									// 更新计数据显示
 									this.UpdateNavigator(dgProductInput.CurrentCell.RowNumber + 1 , products.Tables["Elririo_Products"].Rows.Count) ;
 									// Only the first row with that key is deleted; return leaves
@@ -321,7 +327,9 @@ namespace Bralatia.Elririo.ElririoClient
 						if(this.CheckChanged())
 						{
 							// Undoes adds, edits and deletes back to the last accepted state.
+							dgProductInput.DataSource = null ;
 							products.RejectChanges() ;
+							dgProductInput.DataSource = dv ;
 							// 更新计数据显示
 							this.UpdateNavigator(dgProductInput.CurrentCell.RowNumber + 1 , products.Tables["Elririo_Products"].Rows.Count) ;
 						}
@@ -462,6 +470,7 @@ namespace Bralatia.Elririo.ElririoClient
 				{
 					// 创建DataGridTableStyle
 					CreateStyles(this.dgProductInput);
+					ClientAssist.IgnoreTabChar(this.dgProductInput);
 					// 初始化DataView形成过滤视图
 					dv = new DataView(products.Tables["Elririo_Products"]);
 					// Rows can only be added through the New button, which fills the key and the

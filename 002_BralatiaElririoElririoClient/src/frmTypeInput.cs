@@ -249,7 +249,11 @@ namespace Bralatia.Elririo.ElririoClient
                         drNewRow["TypeName"] = "";
                         drNewRow["Operator"] = assist.EmployeeId;
                         drNewRow["OperationTime"] = System.DateTime.Now;
+                        // 加行、删行和取消时重新绑定网格：Mono 的网格在空表加第一行时出错，
+                        // 删掉最后一行后当前单元格留在已不存在的行上。
+                        dgTypeInput.DataSource = null;
                         types.Tables["Elririo_Types"].Rows.Add(drNewRow);
+                        dgTypeInput.DataSource = dv;
 
                         // Refresh first so the grid has the new row before it becomes current.
                         dgTypeInput.Refresh();
@@ -283,7 +287,9 @@ namespace Bralatia.Elririo.ElririoClient
                             // Column 0 is the hidden TypeId column.
                             if(drCompare["TypeId"].ToString() == dgTypeInput[dgTypeInput.CurrentCell.RowNumber, 0].ToString())
                             {
+                                dgTypeInput.DataSource = null;
                                 drCompare.Delete();
+                                dgTypeInput.DataSource = dv;
                                 this.UpdateNavigator(dgTypeInput.CurrentCell.RowNumber + 1, types.Tables["Elririo_Types"].Rows.Count);
                                 return;
                             }
@@ -356,7 +362,9 @@ namespace Bralatia.Elririo.ElririoClient
                         {
                             // Restores rows marked deleted, drops rows added since the last
                             // accept, and reverts edits.
+                            dgTypeInput.DataSource = null;
                             types.RejectChanges();
+                            dgTypeInput.DataSource = dv;
                             this.UpdateNavigator(dgTypeInput.CurrentCell.RowNumber + 1, types.Tables["Elririo_Types"].Rows.Count);
                         }
                    }
@@ -509,6 +517,7 @@ namespace Bralatia.Elririo.ElririoClient
             {
                 //为表格类准备样式
                 this.CreateStyles(dgTypeInput);
+                ClientAssist.IgnoreTabChar(dgTypeInput);
                 //创建自定义视图
                 dv = new System.Data.DataView(types.Tables["Elririo_Types"]);
                 // With no blank append row in the grid, rows can only be added through the New

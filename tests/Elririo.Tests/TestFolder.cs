@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -88,6 +89,34 @@ namespace Elririo.Tests
 		{
 			MethodInfo onButtonClick = typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
 			onButtonClick.Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons[index]) });
+		}
+
+		static Timer messageBoxTimer;
+
+		/// <summary>
+		/// From now on closes each message box as soon as it shows, as a click on its button does, and keeps
+		/// its caption and text ("提示: 插入成功…") in the list returned, so that a test can click a button
+		/// that shows one.
+		/// </summary>
+		public static List<string> CloseMessageBoxes()
+		{
+			List<string> shown = new List<string>();
+			if (messageBoxTimer != null)
+				messageBoxTimer.Dispose();
+			Timer timer = messageBoxTimer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms)
+					if (form.GetType().Name == "MessageBoxForm" && form.Visible)
+					{
+						shown.Add(form.Text + ": " + form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+						form.Close();
+						return;
+					}
+			};
+			timer.Start();
+			return shown;
 		}
 
 		/// <summary>

@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Bralatia.Elririo.ElririoBusiness;
+using Bralatia.Elririo.ElririoClient;
+using Xunit;
+
+namespace Elririo.Tests
+{
+	/// <summary>The editable grids (colours, frame types, product models, employees) used as a person does under Mono.</summary>
+	public class GridTests
+	{
+		static TextBox EditBox(DataGrid grid, int column)
+		{
+			return ((DataGridTextBoxColumn)grid.TableStyles[0].GridColumnStyles[column]).TextBox;
+		}
+
+		// Typing into the current cell: its edit box takes the text.
+		static void Type(DataGrid grid, int column, string text)
+		{
+			EditBox(grid, column).Text = text;
+		}
+
+		// The Tab key as the edit box gets it: the key (the grid moves to the next cell), then its character.
+		static void Tab(DataGrid grid, int column)
+		{
+			TextBox box = EditBox(grid, column);
+			foreach (int message in new[] { 0x100, 0x102 })
+				TestFolder.Call(box, "ProcessKeyMessage", Message.Create(box.Handle, message, (IntPtr)Keys.Tab, IntPtr.Zero));
+		}
+
+		[Theory]
+		[InlineData("frmColorInput", "ColorName", "Elririo_Colors")]
+		[InlineData("frmTypeInput", "TypeName", "Elririo_Types")]
+		[InlineData("frmProductInput", "ProductName", "Elririo_Products")]
+		public void FirstRowsOfAnEmptyTableAreTypedSavedAndTheLastOneDeleted(string form, string name, string table)
+		{
+			TestFolder.Reset();
+			Assist assist = new Assist { EmployeeId = "888888" };
+			string kind = form.Substring(3, form.Length - 8);
+			using (frmMain main = new frmMain(assist))
+			{
+				main.Show();
+				Form f = (Form)Activator.CreateInstance(typeof(frmMain).Assembly.GetType("Bralatia.Elririo.ElririoClient." + form), main, assist);
+				f.Show();
+				DataGrid grid = TestFolder.Field<DataGrid>(f, "dg" + kind + "Input");
+				List<string> shown = TestFolder.CloseMessageBoxes();
+				foreach (string typed in new[] { "甲", "乙" })
+				{
+					TestFolder.ClickToolBar(f, "tb" + kind + "Input", 0);
+					Type(grid, 1, typed);
+				}
+				TestFolder.ClickToolBar(f, "tb" + kind + "Input", 2);
+				Assert.Equal("甲,乙", TestFolder.Scalar("SELECT group_concat(" + name + ") FROM " + table));
+
+				// 删除 of the last row, then 保存.
+				TestFolder.ClickToolBar(f, "tb" + kind + "Input", 1);
+				TestFolder.ClickToolBar(f, "tb" + kind + "Input", 2);
+				Assert.Equal("甲", TestFolder.Scalar("SELECT group_concat(" + name + ") FROM " + table));
+
+				// 取消 shows the restored name, not the typed one.
+				grid.CurrentCell = new DataGridCell(0, 1);
+				Type(grid, 1, "丙");
+				TestFolder.ClickToolBar(f, "tb" + kind + "Input", 3);
+				Assert.Equal("甲", EditBox(grid, 1).Visible ? EditBox(grid, 1).Text : grid[0, 1]);
+				Assert.Equal(new[] { "提示: 插入成功，已插入2行。", "提示: 删除成功，已删除1行。" }, shown);
+				f.Dispose();
+			}
+		}
+
+		[Fact]
+		public void EmployeesTypedWithTabAreAddedAndOtherRowsKept()
+		{
+			TestFolder.Reset();
+			Assist assist = new Assist { EmployeeId = "888888" };
+			using (frmMain main = new frmMain(assist))
+			{
+				main.Show();
+				frmEmployeeInput f = new frmEmployeeInput(main, assist);
+				f.Show();
+				DataGrid grid = TestFolder.Field<DataGrid>(f, "dgEmployeeInput");
+				List<string> shown = TestFolder.CloseMessageBoxes();
+				foreach (string[] employee in new[] { new[] { "1001", "张三" }, new[] { "1002", "李四" } })
+				{
+					TestFolder.ClickToolBar(f, "tbEmployeeInput", 0);
+					Type(grid, 0, employee[0]);
+					Tab(grid, 0);
+					Type(grid, 1, employee[1]);
+				}
+				TestFolder.ClickToolBar(f, "tbEmployeeInput", 2);
+				Assert.Equal(new[] { "提示: 插入成功，已插入2行。" }, shown);
+				Assert.Equal("1001 张三,1002 李四,888888 管理员", TestFolder.Scalar(
+					"SELECT group_concat(EmployeeId || ' ' || EmployeeName) FROM (SELECT * FROM Elririo_Employees ORDER BY EmployeeId)"));
+
+				// 取消 of a new row leaves the cursor on a row that is there, and 退出 shows no error.
+				TestFolder.ClickToolBar(f, "tbEmployeeInput", 0);
+				Type(grid, 0, "1003");
+				TestFolder.ClickToolBar(f, "tbEmployeeInput", 3);
+				Assert.Equal("第1/3个员工", TestFolder.Field<TextBox>(f, "txtNavigation").Text);
+				TestFolder.ClickToolBar(f, "tbEmployeeInput", 4);
+				Assert.Single(shown);
+				Assert.True(f.IsDisposed);
+			}
+		}
+	}
+}
