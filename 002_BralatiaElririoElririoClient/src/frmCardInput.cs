@@ -436,12 +436,18 @@ namespace Bralatia.Elririo.ElririoClient
 				case 0:                             //新增
 					try
 					{
+						// 先把文本框里的修改写回当前合格证（Mono 换行时不写回）。
+						ClientAssist.EndCurrentEdit(this.BindingContext[dv]);
 						DataRow dr=cards.Tables["Elririo_Cards"].NewRow();
 						dr["CardId"]=assist.GetPrimaryKeyByDate();
 						dr["StartDate"]=DateTime.Today;
 						// 制表人为当前登录的员工。
 						dr["EmployeeId"]=assist.EmployeeId;
+						// 加行、删行和取消时列表重新绑定：Mono 的列表在空表加第一行时出错，此后点选不再移动当前行；
+						// 删掉最后一行后它的当前单元格留在已不存在的行上。
+						dgCardInput.DataSource=null;
 						cards.Tables["Elririo_Cards"].Rows.Add(dr);
+						dgCardInput.DataSource=dv;
 						this.BindingContext[dv].Position=dv.Count-1;
 						// 表原来为空时 Mono 不刷新绑定的控件，这里刷新一次。
 						((CurrencyManager)this.BindingContext[dv]).Refresh();
@@ -455,7 +461,11 @@ namespace Bralatia.Elririo.ElririoClient
 				case 1:                             //删除
 					try
 					{
+						dgCardInput.DataSource=null;
 						this.BindingContext[dv].RemoveAt(this.BindingContext[dv].Position);
+						dgCardInput.DataSource=dv;
+						// 列表移到文本框所示的当前行。
+						((CurrencyManager)this.BindingContext[dv]).Refresh();
 						UpdateNavigator(this.BindingContext[dv].Position+1,dv.Count);
 					}
 					catch(Exception err)
@@ -485,7 +495,9 @@ namespace Bralatia.Elririo.ElririoClient
 					{
 						if(CheckChanged())
 						{
+							dgCardInput.DataSource=null;
 							cards.RejectChanges();
+							dgCardInput.DataSource=dv;
 							// 绑定的控件重新显示恢复后的值（Mono 不会因 RejectChanges 刷新）。
 							this.BindingContext[dv].CancelCurrentEdit();
 							UpdateNavigator(this.BindingContext[dv].Position+1,dv.Count);
@@ -656,7 +668,8 @@ namespace Bralatia.Elririo.ElririoClient
 		}
 
 		#region 选择产品型号、颜色、车架规格
-		// 选择窗口把选中的名称放在 frmCardQuery 的静态变量里，读出后清空。
+		// 选择窗口把选中的名称放在 frmCardQuery 的静态变量里，读出后清空，并马上写回当前合格证
+		// （文本框没有得到过焦点，Mono 换行时也不写回）。
 		private void btnProductSearch_Click(object sender, System.EventArgs e)
 		{
 			if(cards==null)
@@ -669,6 +682,7 @@ namespace Bralatia.Elririo.ElririoClient
 			{
 				txtProductName.Text=frmCardQuery.productName;
 				frmCardQuery.productName="";
+				ClientAssist.EndCurrentEdit(this.BindingContext[dv]);
 			}
 		}
 
@@ -684,6 +698,7 @@ namespace Bralatia.Elririo.ElririoClient
 			{
 				txtColorName.Text=frmCardQuery.colorName;
 				frmCardQuery.colorName="";
+				ClientAssist.EndCurrentEdit(this.BindingContext[dv]);
 			}
 		}
 
@@ -699,6 +714,7 @@ namespace Bralatia.Elririo.ElririoClient
 			{
 				txtTypeName.Text=frmCardQuery.typeName;
 				frmCardQuery.typeName="";
+				ClientAssist.EndCurrentEdit(this.BindingContext[dv]);
 			}
 		}
 		#endregion

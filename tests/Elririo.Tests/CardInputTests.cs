@@ -94,6 +94,41 @@ namespace Elririo.Tests
 		}
 
 		[Fact]
+		public void CardsAddedToAnEmptyListAreKeptAndTheOneChosenInTheListIsDeleted()
+		{
+			Assist assist = Start();
+			var main = new frmMain(assist);
+			main.Show();
+			var f = new frmCardInput(main, assist);
+			f.Show();
+			DataGrid list = TestFolder.Field<DataGrid>(f, "dgCardInput");
+			foreach (string frame in new[] { "F-001", "F-002", "F-003" })
+			{
+				TestFolder.ClickToolBar(f, "tbCardInput", 0);
+				// Keys made from the time of day can repeat within a second, so each card gets its own.
+				TestFolder.Field<TextBox>(f, "txtCardId").Text = frame.Replace("F", "C");
+				TestFolder.Field<TextBox>(f, "txtFrameId").Text = frame;
+			}
+			Assert.DoesNotContain("失败", Save(f));
+
+			// A click on the second card in the list shows it in the boxes; a name picked for it stays with it
+			// when another card is chosen; 删除 takes the card chosen.
+			list.CurrentCell = new DataGridCell(1, 1);
+			Assert.Equal("F-002", TestFolder.Field<TextBox>(f, "txtFrameId").Text);
+			Pick<frmCardInputProduct>();
+			TestFolder.Call(f, "btnProductSearch_Click", null, EventArgs.Empty);
+			list.CurrentCell = new DataGridCell(0, 1);
+			Assert.Equal("F-001/TDR-8", TestFolder.Field<TextBox>(f, "txtFrameId").Text + "/" + list[1, 1]);
+			list.CurrentCell = new DataGridCell(1, 1);
+			TestFolder.ClickToolBar(f, "tbCardInput", 1);
+			Assert.DoesNotContain("失败", Save(f));
+			Assert.Equal("F-001,F-003", TestFolder.Scalar("SELECT group_concat(FrameId) FROM Elririo_Cards"));
+			Assert.Equal(list[list.CurrentRowIndex, 4], TestFolder.Field<TextBox>(f, "txtFrameId").Text);
+			f.Dispose();
+			main.Dispose();
+		}
+
+		[Fact]
 		public void QuerySearchButtonsFillTheirBoxesThroughThePickers()
 		{
 			Assist assist = Start();
