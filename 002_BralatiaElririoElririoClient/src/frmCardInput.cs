@@ -498,8 +498,8 @@ namespace Bralatia.Elririo.ElririoClient
 							dgCardInput.DataSource=null;
 							cards.RejectChanges();
 							dgCardInput.DataSource=dv;
-							// 绑定的控件重新显示恢复后的值（Mono 不会因 RejectChanges 刷新）。
-							this.BindingContext[dv].CancelCurrentEdit();
+							// 绑定的控件重新显示恢复后的值（Mono 不会因 RejectChanges 刷新），列表也回到它们所示的行。
+							((CurrencyManager)this.BindingContext[dv]).Refresh();
 							UpdateNavigator(this.BindingContext[dv].Position+1,dv.Count);
 						}
 					}

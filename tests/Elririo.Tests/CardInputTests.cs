@@ -124,6 +124,10 @@ namespace Elririo.Tests
 			Assert.DoesNotContain("失败", Save(f));
 			Assert.Equal("F-001,F-003", TestFolder.Scalar("SELECT group_concat(FrameId) FROM Elririo_Cards"));
 			Assert.Equal(list[list.CurrentRowIndex, 4], TestFolder.Field<TextBox>(f, "txtFrameId").Text);
+			// After 取消 the list stays on the card the boxes show.
+			TestFolder.Field<TextBox>(f, "txtFrameId").Text = "F-009";
+			TestFolder.ClickToolBar(f, "tbCardInput", 3);
+			Assert.Equal("F-003/F-003", list[list.CurrentRowIndex, 4] + "/" + TestFolder.Field<TextBox>(f, "txtFrameId").Text);
 			f.Dispose();
 			main.Dispose();
 		}
