@@ -61,6 +61,17 @@ namespace Bralatia.Elririo.ElririoClient
 				((DataGridTextBox)sender).IsInEditOrNavigateMode = true;
 		}
 
+		/// <summary>
+		/// 方法 - 取消网格选中的行。Mono 的网格重新绑定后仍记着原来选中的行，
+		/// 选中的行删掉或取消后，再点网格就出错；所以删行和取消前先取消选中。
+		/// </summary>
+		public static void UnSelectRows(DataGrid iGrid)
+		{
+			for (int i = 0; i < iGrid.BindingContext[iGrid.DataSource].Count; i++)
+				if (iGrid.IsSelected(i))
+					iGrid.UnSelect(i);
+		}
+
 		private static void SetMenu(Form iParent, bool iEnabled)
 		{
 			if (iParent == null || iParent.Menu == null)

@@ -461,6 +461,7 @@ namespace Bralatia.Elririo.ElririoClient
 				case 1:                             //删除
 					try
 					{
+						ClientAssist.UnSelectRows(dgCardInput);
 						dgCardInput.DataSource=null;
 						this.BindingContext[dv].RemoveAt(this.BindingContext[dv].Position);
 						dgCardInput.DataSource=dv;
@@ -495,6 +496,7 @@ namespace Bralatia.Elririo.ElririoClient
 					{
 						if(CheckChanged())
 						{
+							ClientAssist.UnSelectRows(dgCardInput);
 							dgCardInput.DataSource=null;
 							cards.RejectChanges();
 							dgCardInput.DataSource=dv;

@@ -242,6 +242,7 @@ namespace Bralatia.Elririo.ElririoClient
 								// table indexes can differ.
 								if(dr["ColorId"].ToString()==dgColorInput[dgColorInput.CurrentCell.RowNumber,0].ToString())
 								{
+									ClientAssist.UnSelectRows(dgColorInput);
 									dgColorInput.DataSource=null;
 									dr.Delete();
 									dgColorInput.DataSource=dv;
@@ -306,6 +307,7 @@ namespace Bralatia.Elririo.ElririoClient
 					{
 						if(CheckChanged())
 						{
+							ClientAssist.UnSelectRows(dgColorInput);
 							dgColorInput.DataSource=null;
 							colors.RejectChanges();
 							dgColorInput.DataSource=dv;

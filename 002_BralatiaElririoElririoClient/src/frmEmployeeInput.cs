@@ -228,6 +228,7 @@ namespace Bralatia.Elririo.ElririoClient
 								// 网格第0列为员工代号，按代号找到表中的行。
 								if(dr["EmployeeId"].ToString()==dgEmployeeInput[dgEmployeeInput.CurrentCell.RowNumber,0].ToString())
 								{
+									ClientAssist.UnSelectRows(dgEmployeeInput);
 									dgEmployeeInput.DataSource=null;
 									dr.Delete();
 									dgEmployeeInput.DataSource=dv;
@@ -282,6 +283,7 @@ namespace Bralatia.Elririo.ElririoClient
 					{
 						if(CheckChanged())
 						{
+							ClientAssist.UnSelectRows(dgEmployeeInput);
 							dgEmployeeInput.DataSource=null;
 							employees.RejectChanges();
 							dgEmployeeInput.DataSource=dv;

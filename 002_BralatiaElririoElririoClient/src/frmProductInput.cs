@@ -254,6 +254,7 @@ namespace Bralatia.Elririo.ElririoClient
 								// 判断行的主键是否与当前行的主键相等
 								if(deleteRow["ProductId"].ToString() == dgProductInput[dgProductInput.CurrentCell.RowNumber , 0].ToString())
 								{
+									ClientAssist.UnSelectRows(dgProductInput);
 									dgProductInput.DataSource = null ;
 									deleteRow.Delete() ;
 									dgProductInput.DataSource = dv ;
@@ -327,6 +328,7 @@ namespace Bralatia.Elririo.ElririoClient
 						if(this.CheckChanged())
 						{
 							// Undoes adds, edits and deletes back to the last accepted state.
+							ClientAssist.UnSelectRows(dgProductInput);
 							dgProductInput.DataSource = null ;
 							products.RejectChanges() ;
 							dgProductInput.DataSource = dv ;

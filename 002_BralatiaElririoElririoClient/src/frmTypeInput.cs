@@ -287,6 +287,7 @@ namespace Bralatia.Elririo.ElririoClient
                             // Column 0 is the hidden TypeId column.
                             if(drCompare["TypeId"].ToString() == dgTypeInput[dgTypeInput.CurrentCell.RowNumber, 0].ToString())
                             {
+                                ClientAssist.UnSelectRows(dgTypeInput);
                                 dgTypeInput.DataSource = null;
                                 drCompare.Delete();
                                 dgTypeInput.DataSource = dv;
@@ -362,6 +363,7 @@ namespace Bralatia.Elririo.ElririoClient
                         {
                             // Restores rows marked deleted, drops rows added since the last
                             // accept, and reverts edits.
+                            ClientAssist.UnSelectRows(dgTypeInput);
                             dgTypeInput.DataSource = null;
                             types.RejectChanges();
                             dgTypeInput.DataSource = dv;

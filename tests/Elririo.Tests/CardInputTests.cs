@@ -128,6 +128,15 @@ namespace Elririo.Tests
 			TestFolder.Field<TextBox>(f, "txtFrameId").Text = "F-009";
 			TestFolder.ClickToolBar(f, "tbCardInput", 3);
 			Assert.Equal("F-003/F-003", list[list.CurrentRowIndex, 4] + "/" + TestFolder.Field<TextBox>(f, "txtFrameId").Text);
+			// The last card picked by its row header, 删除, then a click in the list: no error.
+			var shown = TestFolder.CloseMessageBoxes();
+			TestFolder.ClickGrid(list, 1, true);
+			TestFolder.ClickToolBar(f, "tbCardInput", 1);
+			TestFolder.ClickGrid(list, 0, false);
+			Application.DoEvents();
+			Assert.Empty(shown);
+			Assert.DoesNotContain("失败", Save(f));
+			Assert.Equal("F-001", TestFolder.Scalar("SELECT group_concat(FrameId) FROM Elririo_Cards"));
 			f.Dispose();
 			main.Dispose();
 		}

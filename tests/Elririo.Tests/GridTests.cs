@@ -53,8 +53,10 @@ namespace Elririo.Tests
 				TestFolder.ClickToolBar(f, "tb" + kind + "Input", 2);
 				Assert.Equal("甲,乙", TestFolder.Scalar("SELECT group_concat(" + name + ") FROM " + table));
 
-				// 删除 of the last row, then 保存.
+				// The last row picked by its header, 删除, a click in another row, then 保存.
+				TestFolder.ClickGrid(grid, 1, true);
 				TestFolder.ClickToolBar(f, "tb" + kind + "Input", 1);
+				TestFolder.ClickGrid(grid, 0, false);
 				TestFolder.ClickToolBar(f, "tb" + kind + "Input", 2);
 				Assert.Equal("甲", TestFolder.Scalar("SELECT group_concat(" + name + ") FROM " + table));
 
@@ -92,10 +94,13 @@ namespace Elririo.Tests
 				Assert.Equal("1001 张三,1002 李四,888888 管理员", TestFolder.Scalar(
 					"SELECT group_concat(EmployeeId || ' ' || EmployeeName) FROM (SELECT * FROM Elririo_Employees ORDER BY EmployeeId)"));
 
-				// 取消 of a new row leaves the cursor on a row that is there, and 退出 shows no error.
+				// 取消 of a new row picked by its header leaves the cursor on a row that is there, the grid takes
+				// clicks, and 退出 shows no error.
 				TestFolder.ClickToolBar(f, "tbEmployeeInput", 0);
 				Type(grid, 0, "1003");
+				TestFolder.ClickGrid(grid, 3, true);
 				TestFolder.ClickToolBar(f, "tbEmployeeInput", 3);
+				TestFolder.ClickGrid(grid, 0, false);
 				Assert.Equal("第1/3个员工", TestFolder.Field<TextBox>(f, "txtNavigation").Text);
 				TestFolder.ClickToolBar(f, "tbEmployeeInput", 4);
 				Assert.Single(shown);

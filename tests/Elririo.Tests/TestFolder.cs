@@ -91,6 +91,14 @@ namespace Elririo.Tests
 			onButtonClick.Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons[index]) });
 		}
 
+		/// <summary>A left click on a grid row's header (which picks the row) or on the row's second cell.</summary>
+		public static void ClickGrid(DataGrid grid, int row, bool header)
+		{
+			System.Drawing.Rectangle cell = grid.GetCellBounds(row, 1);
+			Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1,
+				header ? grid.GetCellBounds(row, 0).X - 5 : cell.X + 5, cell.Y + cell.Height / 2, 0));
+		}
+
 		static Timer messageBoxTimer;
 
 		/// <summary>
