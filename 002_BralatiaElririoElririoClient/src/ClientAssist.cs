@@ -46,6 +46,28 @@ namespace Bralatia.Elririo.ElririoClient
 		}
 
 		/// <summary>
+		/// 方法 - 撤销没有真正修改的行。Mono 的绑定控件每次失去焦点都把值写回当前行（空值写成空串），
+		/// 换行时这一行便标成已修改；值与原来相同（空值与空串算相同）的列放回原值，没有一列真正修改的行撤销修改。
+		/// </summary>
+		public static void RejectUnchangedRows(DataTable iTable)
+		{
+			foreach (DataRow row in iTable.Select("", "", DataViewRowState.ModifiedCurrent))
+			{
+				bool changed = false;
+				foreach (DataColumn column in iTable.Columns)
+				{
+					object original = row[column, DataRowVersion.Original];
+					if (Convert.ToString(row[column]) != Convert.ToString(original))
+						changed = true;
+					else if (!row[column].Equals(original))
+						row[column] = original;
+				}
+				if (!changed)
+					row.RejectChanges();
+			}
+		}
+
+		/// <summary>
 		/// 方法 - 网格里按 Tab 时，Mono 把 Tab 字符交给刚离开的单元格的编辑框，编辑框便当作内容已改，
 		/// 以后移到这一列的别的行时把这段旧内容写进那一行；这里让 Tab 字符不算修改。
 		/// </summary>

@@ -467,6 +467,7 @@ namespace Bralatia.Elririo.ElririoClient
 						dgCardInput.DataSource=dv;
 						// 列表移到文本框所示的当前行。
 						((CurrencyManager)this.BindingContext[dv]).Refresh();
+						ClearBoxesIfEmpty();
 						UpdateNavigator(this.BindingContext[dv].Position+1,dv.Count);
 					}
 					catch(Exception err)
@@ -502,6 +503,7 @@ namespace Bralatia.Elririo.ElririoClient
 							dgCardInput.DataSource=dv;
 							// 绑定的控件重新显示恢复后的值（Mono 不会因 RejectChanges 刷新），列表也回到它们所示的行。
 							((CurrencyManager)this.BindingContext[dv]).Refresh();
+							ClearBoxesIfEmpty();
 							UpdateNavigator(this.BindingContext[dv].Position+1,dv.Count);
 						}
 					}
@@ -606,6 +608,7 @@ namespace Bralatia.Elririo.ElririoClient
 			try
 			{
 				ClientAssist.EndCurrentEdit(this.BindingContext[dv]);
+				ClientAssist.RejectUnchangedRows(cards.Tables["Elririo_Cards"]);
 				return cards.HasChanges();
 			}
 			catch(Exception err)
@@ -613,6 +616,17 @@ namespace Bralatia.Elririo.ElririoClient
 				MessageBox.Show(err.Message,"错误",MessageBoxButtons.OK,MessageBoxIcon.Error);
 				return false;
 			}
+		}
+
+		/// <summary>
+		/// 列表空了（最后一张删掉或取消了）时 Mono 不清空绑定的文本框，这里清空。
+		/// </summary>
+		private void ClearBoxesIfEmpty()
+		{
+			if(dv.Count==0)
+				foreach(Binding binding in this.BindingContext[dv].Bindings)
+					if(binding.Control is TextBox)
+						binding.Control.Text="";
 		}
 
 		private void UpdateNavigator(int iPosition, int iRecordCount)

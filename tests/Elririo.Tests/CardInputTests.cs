@@ -142,6 +142,46 @@ namespace Elririo.Tests
 		}
 
 		[Fact]
+		public void MovingThroughCardsIsNoChangeAndDeletingTheLastCardEmptiesTheBoxes()
+		{
+			Assist assist = Start();
+			TestFolder.Scalar("INSERT INTO Elririo_Cards (CardId, FrameId, StartDate) VALUES ('0000000000001', 'F-001', '2026-01-01 00:00:00');" +
+				"INSERT INTO Elririo_Cards (CardId, FrameId, StartDate) VALUES ('0000000000002', 'F-002', '2026-01-01 00:00:00')");
+			var main = new frmMain(assist);
+			main.Show();
+			var f = new frmCardInput(main, assist);
+			f.Show();
+			DataGrid list = TestFolder.Field<DataGrid>(f, "dgCardInput");
+			var shown = TestFolder.CloseMessageBoxes();
+			// Focus leaving the boxes of a card without typing, as Mono's bindings see it.
+			Action leave = () =>
+			{
+				foreach (string box in new[] { "txtFrameId", "txtEnginId" })
+					TestFolder.Call(TestFolder.Field<TextBox>(f, box), "OnValidating", new System.ComponentModel.CancelEventArgs());
+			};
+			foreach (int row in new[] { 1, 0 })
+			{
+				leave();
+				list.CurrentCell = new DataGridCell(row, 1);
+			}
+			Assert.False((bool)TestFolder.Call(f, "CheckChanged"));
+
+			list.CurrentCell = new DataGridCell(1, 1);
+			TestFolder.Field<TextBox>(f, "txtFrameId").Text = "F-009";
+			leave();
+			TestFolder.ClickToolBar(f, "tbCardInput", 2);
+			Application.DoEvents();
+			Assert.Equal(new[] { "提示: 更新成功，已更新1行。" }, shown);
+			Assert.Equal("F-001 ,F-009 ", TestFolder.Scalar("SELECT group_concat(FrameId || ' ' || ifnull(EnginId, '')) FROM Elririo_Cards WHERE EnginId IS NULL"));
+
+			TestFolder.ClickToolBar(f, "tbCardInput", 1);
+			TestFolder.ClickToolBar(f, "tbCardInput", 1);
+			Assert.Equal("", TestFolder.Field<TextBox>(f, "txtCardId").Text + TestFolder.Field<TextBox>(f, "txtFrameId").Text);
+			f.Dispose();
+			main.Dispose();
+		}
+
+		[Fact]
 		public void QuerySearchButtonsFillTheirBoxesThroughThePickers()
 		{
 			Assist assist = Start();
