@@ -472,6 +472,8 @@ namespace Bralatia.Elririo.ElririoClient
 					}
 					catch(Exception err)
 					{
+						// 删除失败时列表仍绑定到合格证。
+						dgCardInput.DataSource=dv;
 						MessageBox.Show(err.Message,"错误",MessageBoxButtons.OK,MessageBoxIcon.Error);
 					}
 					break;

@@ -177,6 +177,14 @@ namespace Elririo.Tests
 			TestFolder.ClickToolBar(f, "tbCardInput", 1);
 			TestFolder.ClickToolBar(f, "tbCardInput", 1);
 			Assert.Equal("", TestFolder.Field<TextBox>(f, "txtCardId").Text + TestFolder.Field<TextBox>(f, "txtFrameId").Text);
+			// 删除 on the empty list fails as before; 取消 then brings both cards back, and a click moves the boxes.
+			TestFolder.ClickToolBar(f, "tbCardInput", 1);
+			TestFolder.ClickToolBar(f, "tbCardInput", 3);
+			Application.DoEvents();
+			Assert.Equal(2, shown.Count);
+			list.CurrentCell = new DataGridCell(1, 1);
+			Assert.Equal("F-009", TestFolder.Field<TextBox>(f, "txtFrameId").Text);
+			Assert.False((bool)TestFolder.Call(f, "CheckChanged"));
 			f.Dispose();
 			main.Dispose();
 		}
