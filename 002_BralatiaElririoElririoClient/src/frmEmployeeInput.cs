@@ -225,8 +225,8 @@ namespace Bralatia.Elririo.ElririoClient
 							DataRow dr=employees.Tables["Elririo_Employees"].Rows[i];
 							if(dr.RowState!=System.Data.DataRowState.Deleted)
 							{
-								// 网格第0列为员工代号，按代号找到表中的行。
-								if(dr["EmployeeId"].ToString()==dgEmployeeInput[dgEmployeeInput.CurrentCell.RowNumber,0].ToString())
+								// 网格的当前行即视图 dv 中同一序号的行（新增的代号在保存前可能与已有的重复）。
+								if(dr==dv[dgEmployeeInput.CurrentCell.RowNumber].Row)
 								{
 									ClientAssist.UnSelectRows(dgEmployeeInput);
 									dgEmployeeInput.DataSource=null;

@@ -102,8 +102,20 @@ namespace Elririo.Tests
 				TestFolder.ClickToolBar(f, "tbEmployeeInput", 3);
 				TestFolder.ClickGrid(grid, 0, false);
 				Assert.Equal("第1/3个员工", TestFolder.Field<TextBox>(f, "txtNavigation").Text);
+
+				// A new row repeating a stored ID, refused by 保存, then picked by its header and deleted: the stored
+				// row stays.
+				TestFolder.ClickToolBar(f, "tbEmployeeInput", 0);
+				Type(grid, 0, "1002");
+				TestFolder.ClickToolBar(f, "tbEmployeeInput", 2);
+				TestFolder.ClickGrid(grid, 3, true);
+				TestFolder.ClickToolBar(f, "tbEmployeeInput", 1);
+				Assert.Equal("1002 李四", grid[2, 0] + " " + grid[2, 1]);
+				TestFolder.ClickToolBar(f, "tbEmployeeInput", 2);
+				Assert.Equal("1001 张三,1002 李四,888888 管理员", TestFolder.Scalar(
+					"SELECT group_concat(EmployeeId || ' ' || EmployeeName) FROM (SELECT * FROM Elririo_Employees ORDER BY EmployeeId)"));
 				TestFolder.ClickToolBar(f, "tbEmployeeInput", 4);
-				Assert.Single(shown);
+				Assert.Equal(2, shown.Count);
 				Assert.True(f.IsDisposed);
 			}
 		}
