@@ -22,9 +22,8 @@ namespace Bralatia.Elririo.ElririoConfiguration
 				if (filePath != "")
 				{
 					XmlSerializer serializer = new XmlSerializer(typeof(ModuleSettings));					
-					FileStream fs = new FileStream(filePath, FileMode.Open);
-					settings = (ModuleSettings)serializer.Deserialize(fs);
-					fs.Close();
+					using (FileStream fs = new FileStream(filePath, FileMode.Open))
+						settings = (ModuleSettings)serializer.Deserialize(fs);
 				}
 				else
 				{
@@ -41,26 +40,28 @@ namespace Bralatia.Elririo.ElririoConfiguration
 		}
 
 		// 保存设置
+		// A file that cannot be written throws to the caller, so a failed save is not taken as saved.
 		public static void  SaveSettings(ModuleSettings settings)
 		{
-			try
-			{
-				string filePath = "";
-				if (File.Exists("Config/Elririo.Config"))  filePath = "Config/Elririo.Config";
-				else if (File.Exists("../../Config/Elririo.Config"))  filePath = "../../Config/Elririo.Config";                
+			string filePath = "";
+			if (File.Exists("Config/Elririo.Config"))  filePath = "Config/Elririo.Config";
+			else if (File.Exists("../../Config/Elririo.Config"))  filePath = "../../Config/Elririo.Config";                
 
-				// Saving only overwrites an existing file; if neither path exists, nothing is
-				// written and no file is created.
-				if (filePath != "")
+			// Saving only overwrites an existing file; if neither path exists, nothing is
+			// written and no file is created.
+			if (filePath != "")
+			{
+				XmlSerializer serializer = new XmlSerializer(typeof(ModuleSettings));
+				// The XML is made first and the file cut to its length only after it is written, so a
+				// save that fails (the file held by another) leaves the old settings in the file.
+				MemoryStream xml = new MemoryStream();
+				serializer.Serialize(xml, settings);
+				using (FileStream fs = new FileStream(filePath, FileMode.OpenOrCreate))
 				{
-					XmlSerializer serializer = new XmlSerializer(typeof(ModuleSettings));
-					// FileMode.Create truncates the file before the new XML is written.
-					FileStream fs = new FileStream(filePath, FileMode.Create);
-					serializer.Serialize(fs, settings);
-					fs.Close();
+					xml.WriteTo(fs);
+					fs.SetLength(xml.Length);
 				}
 			}
-			catch { }
 		}
 	}
 

@@ -4,6 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using Bralatia.Elririo.ElririoBusiness;
 using Bralatia.Elririo.ElririoClient;
+using Bralatia.Elririo.ElririoConfiguration;
 using Xunit;
 
 namespace Elririo.Tests
@@ -106,6 +107,14 @@ namespace Elririo.Tests
 			Colors colors = new Colors();
 			colors.UpdateColors(Added(colors.GetColors(), "Elririo_Colors", "ColorId", "C1", "ColorName", "红"));
 			Assert.StartsWith("插入失败，已插入0行", colors.UpdateColors(Added(colors.GetColors(), "Elririo_Colors", "ColorId", "C1", "ColorName", "绿")));
+
+			// Settings that cannot be written (the file held by another) are not taken as saved.
+			ModuleSettings settings = ModuleConfig.GetSettings();
+			using (new FileStream("Config/Elririo.Config", FileMode.Open, FileAccess.Read, FileShare.None))
+				Assert.Throws<IOException>(() => ModuleConfig.SaveSettings(settings));
+			Assert.Equal(settings.ConnectionString, ModuleConfig.GetSettings().ConnectionString);
+			ModuleConfig.SaveSettings(settings);
+			Assert.Equal(settings.ConnectionString, ModuleConfig.GetSettings().ConnectionString);
 
 			File.Delete("Data/Elririo.mdb");
 			Assert.Null(colors.GetColors());
