@@ -67,11 +67,11 @@ namespace Bralatia.Elririo.ElririoBusiness
         /// <summary>
         /// 方法 - 返回一个根据时间产生的主键
         /// </summary>
-        /// <returns>返回一个根据时间产生的主键：格式为 yyMMddhhmmss 加上随机产生的0--9的一位数</returns>
+        /// <returns>返回一个根据时间产生的主键：格式为 yyMMddHHmmss（24小时制）加上随机产生的0--9的一位数</returns>
         public string GetPrimaryKeyByDate()
         {
             Random r1 = new Random();
-            return DateTime.Now.ToString("yyMMddhhmmss") + r1.Next(10).ToString();
+            return DateTime.Now.ToString("yyMMddHHmmss") + r1.Next(10).ToString();
         }
     }
 }

@@ -45,6 +45,7 @@ namespace Elririo.Tests
 			main.Show();
 			var f = new frmCardInput(main, assist);
 			f.Show();
+			string before = DateTime.Now.ToString("yyMMddHHmmss");
 			TestFolder.ClickToolBar(f, "tbCardInput", 0);
 			Pick<frmCardInputProduct>();
 			TestFolder.Call(f, "btnProductSearch_Click", null, EventArgs.Empty);
@@ -59,6 +60,8 @@ namespace Elririo.Tests
 			DataSet cards = new Cards().GetCards("", "TDR", "银灰", "22寸", "F-001", "", DateTime.Now, DateTime.Now.AddDays(1), false);
 			DataRow card = cards.Tables["Elririo_Cards"].Rows[0];
 			Assert.Equal(13, card["CardId"].ToString().Length);
+			// The key is the time of 新增 on the 24-hour clock, then one digit.
+			Assert.InRange(card["CardId"].ToString().Substring(0, 12), before, DateTime.Now.ToString("yyMMddHHmmss"));
 			Assert.Equal("管理员", card["EmployeeName"]);
 			Assert.Equal(DateTime.Today, Convert.ToDateTime(card["StartDate"]));
 			f.Dispose();
