@@ -155,6 +155,7 @@ namespace Bralatia.Elririo.ElleTro
 				catch (Exception exception)
 				{
 					result += "更新失败，已更新" + intResult.ToString() + "行，失败原因：" + exception.Message + "。";
+					connection.Close();
 					return result;
 				}
 				// 关闭数据库连接。
@@ -285,6 +286,7 @@ namespace Bralatia.Elririo.ElleTro
 					catch (Exception exception)
 					{
 						result += "更新失败，已更新" + intResult.ToString() + "行，失败原因：" + exception.Message + "。";
+						connection.Close();
 						return result;
 					}
 					// 关闭数据库连接。

@@ -95,6 +95,7 @@ namespace Bralatia.Elririo.ElleTro
 				catch (Exception exception)
 				{
 					result += "插入失败，已插入" + intResult.ToString() + "行，失败原因：" + exception.Message + "。";
+					connection.Close();
 					return result;
 				}
 				// 关闭数据库连接。
@@ -136,6 +137,7 @@ namespace Bralatia.Elririo.ElleTro
 				catch (Exception exception)
 				{
 					result += "删除失败，已删除" + intResult.ToString() + "行，失败原因：" + exception.Message + "。";
+					connection.Close();
 					return result;
 				}
 				connection.Close();
