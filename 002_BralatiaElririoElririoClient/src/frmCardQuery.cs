@@ -738,6 +738,7 @@ namespace Bralatia.Elririo.ElririoClient
                         frmCrystalReport fcrReport = new frmCrystalReport(cards, iReportPath, 
                             assist.CompanyReportHeader + "合格证列表");
                         fcrReport.ShowDialog();
+                        fcrReport.Dispose();
                     }
                     catch(Exception ex)
                     {
@@ -1057,6 +1058,7 @@ namespace Bralatia.Elririo.ElririoClient
                         {
                             frmCardQueryDetail fcqdDetail = new frmCardQueryDetail(ItemValue, assist);
                             fcqdDetail.ShowDialog(); 
+                            fcqdDetail.Dispose();
                             break;
                         }
                     }

@@ -450,28 +450,30 @@ namespace Bralatia.Elririo.ElririoClient
 		/// </summary>
 		private void pdCardQueryDetail_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
 		{
+			// One font for the eight values of a page, released when the page is drawn.
+			Font font=new Font("宋体",12,FontStyle.Bold);
 			try
 			{
 				e.Graphics.DrawString(this.txtProductName.Text, 
-					new Font("宋体",12,FontStyle.Bold), 
+					font, 
 					Brushes.Black, 
 					assist.PrintsSetting.PrintLeft1,
 					assist.PrintsSetting.PrintTop1);
 
 				e.Graphics.DrawString(this.txtFrameId.Text, 
-					new Font("宋体",12,FontStyle.Bold), 
+					font, 
 					Brushes.Black, 
 					assist.PrintsSetting.PrintLeft2,
 					assist.PrintsSetting.PrintTop2);
 
 				e.Graphics.DrawString(this.txtEnginId.Text, 
-					new Font("宋体",12,FontStyle.Bold), 
+					font, 
 					Brushes.Black, 
 					assist.PrintsSetting.PrintLeft3,
 					assist.PrintsSetting.PrintTop3);
 
 				e.Graphics.DrawString(this.txtCardId.Text, 
-					new Font("宋体",12,FontStyle.Bold), 
+					font, 
 					Brushes.Black, 
 					assist.PrintsSetting.PrintLeft4,
 					assist.PrintsSetting.PrintTop4);
@@ -480,26 +482,26 @@ namespace Bralatia.Elririo.ElririoClient
 				// split into year, month and day for slots 5 to 7. If the text does not parse,
 				// this throws, and the page keeps only the four values already drawn.
 				e.Graphics.DrawString(Convert.ToDateTime(this.txtStartDate.Text).ToString("yyyy"), 
-					new Font("宋体",12,FontStyle.Bold), 
+					font, 
 					Brushes.Black, 
 					assist.PrintsSetting.PrintLeft5,
 					assist.PrintsSetting.PrintTop5);
 
 				e.Graphics.DrawString(Convert.ToDateTime(this.txtStartDate.Text).ToString("MM"), 
-					new Font("宋体",12,FontStyle.Bold), 
+					font, 
 					Brushes.Black, 
 					assist.PrintsSetting.PrintLeft6,
 					assist.PrintsSetting.PrintTop6);
 
 				e.Graphics.DrawString(Convert.ToDateTime(this.txtStartDate.Text).ToString("dd"), 
-					new Font("宋体",12,FontStyle.Bold), 
+					font, 
 					Brushes.Black, 
 					assist.PrintsSetting.PrintLeft7,
 					assist.PrintsSetting.PrintTop7);
 
 				// A fixed inspector stamp text, not taken from the record.
 				e.Graphics.DrawString("检1", 
-					new Font("宋体",12,FontStyle.Bold), 
+					font, 
 					Brushes.Black, 
 					assist.PrintsSetting.PrintLeft8,
 					assist.PrintsSetting.PrintTop8);
@@ -507,6 +509,10 @@ namespace Bralatia.Elririo.ElririoClient
 			catch(Exception err)
 			{
 				MessageBox.Show(err.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+			finally
+			{
+				font.Dispose();
 			}
 		}
 		#endregion

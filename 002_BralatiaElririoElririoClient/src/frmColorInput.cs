@@ -217,9 +217,9 @@ namespace Bralatia.Elririo.ElririoClient
 						dgColorInput.DataSource=dv;
 						dgColorInput.Refresh();
 						// Column 1 is ColorName, so the cursor lands where the user types.
-						dgColorInput.CurrentCell=new DataGridCell(colors.Tables["Elririo_Colors"].Rows.Count-1,1);
+						dgColorInput.CurrentCell=new DataGridCell(dv.Count-1,1);
 						UpdateNavigator(dgColorInput.CurrentCell.RowNumber+1,
-							colors.Tables["Elririo_Colors"].Rows.Count);
+							dv.Count);
 					}
 					catch(Exception err)
 					{
@@ -246,7 +246,7 @@ namespace Bralatia.Elririo.ElririoClient
 									dgColorInput.DataSource=null;
 									dr.Delete();
 									dgColorInput.DataSource=dv;
-									UpdateNavigator(dgColorInput.CurrentCell.RowNumber+1,colors.Tables["Elririo_Colors"].Rows.Count);
+									UpdateNavigator(dgColorInput.CurrentCell.RowNumber+1,dv.Count);
 									return;
 								}
 							}
@@ -346,6 +346,7 @@ namespace Bralatia.Elririo.ElririoClient
 						frmCrystalReport report=new frmCrystalReport(colors,
 							strFile,assist.CompanyReportHeader+"颜色列表");
 						report.ShowDialog();
+						report.Dispose();
 					}
 					catch(Exception err)
 					{
@@ -500,7 +501,7 @@ namespace Bralatia.Elririo.ElririoClient
 					// the edit.
 					dgColorInput.CurrentCell=new DataGridCell(-1,-1);
 					dgColorInput.CurrentCell=new DataGridCell(iRow,iCol);
-					this.BindingContext[colors,"Elririo_Colors"].EndCurrentEdit();
+					this.BindingContext[dv].EndCurrentEdit();
 				}
 			}
 			catch(Exception err)
@@ -561,7 +562,7 @@ namespace Bralatia.Elririo.ElririoClient
 			{
 				if(colors!=null)
 					UpdateNavigator(dgColorInput.CurrentCell.RowNumber+1,
-						colors.Tables["Elririo_Colors"].Rows.Count);
+						dv.Count);
 			}
 			catch(Exception err)
 			{

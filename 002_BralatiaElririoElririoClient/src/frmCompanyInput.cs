@@ -621,6 +621,7 @@ namespace Bralatia.Elririo.ElririoClient
 						// Appending "" turns a null header into an empty string.
 						frmCrystalReport frmcrt =new frmCrystalReport(companys,curreport,assist.CompanyReportHeader+"");      
 						frmcrt.ShowDialog();
+						frmcrt.Dispose();
 					}
 					catch(Exception ee)
 					{

@@ -207,9 +207,9 @@ namespace Bralatia.Elririo.ElririoClient
 						employees.Tables["Elririo_Employees"].Rows.Add(dr);
 						dgEmployeeInput.DataSource=dv;
 						dgEmployeeInput.Refresh();
-						dgEmployeeInput.CurrentCell=new DataGridCell(employees.Tables["Elririo_Employees"].Rows.Count-1,0);
+						dgEmployeeInput.CurrentCell=new DataGridCell(dv.Count-1,0);
 						UpdateNavigator(dgEmployeeInput.CurrentCell.RowNumber+1,
-							employees.Tables["Elririo_Employees"].Rows.Count);
+							dv.Count);
 					}
 					catch(Exception err)
 					{
@@ -232,7 +232,7 @@ namespace Bralatia.Elririo.ElririoClient
 									dgEmployeeInput.DataSource=null;
 									dr.Delete();
 									dgEmployeeInput.DataSource=dv;
-									UpdateNavigator(dgEmployeeInput.CurrentCell.RowNumber+1,employees.Tables["Elririo_Employees"].Rows.Count);
+									UpdateNavigator(dgEmployeeInput.CurrentCell.RowNumber+1,dv.Count);
 									return;
 								}
 							}
@@ -497,7 +497,7 @@ namespace Bralatia.Elririo.ElririoClient
 			{
 				if(employees!=null)
 					UpdateNavigator(dgEmployeeInput.CurrentCell.RowNumber+1,
-						employees.Tables["Elririo_Employees"].Rows.Count);
+						dv.Count);
 			}
 			catch(Exception err)
 			{

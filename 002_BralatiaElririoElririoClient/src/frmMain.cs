@@ -574,7 +574,7 @@ namespace Bralatia.Elririo.ElririoClient
 
 		private void menuItemHelpContactUs_Click(object sender, System.EventArgs e)
 		{
-			System.Diagnostics.Process.Start("http:\\\\www.vendor.example");
+			System.Diagnostics.Process.Start("http://www.vendor.example");
 		}
 
 		private void menuItemHelpAbout_Click(object sender, System.EventArgs e)

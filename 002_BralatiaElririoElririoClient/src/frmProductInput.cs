@@ -226,9 +226,9 @@ namespace Bralatia.Elririo.ElririoClient
 						// 刷新DataGrid
 						dgProductInput.Refresh() ;
 						// 将当前单元格移动到新加行
-						dgProductInput.CurrentCell = new DataGridCell(products.Tables["Elririo_Products"].Rows.Count - 1 , 1) ;
+						dgProductInput.CurrentCell = new DataGridCell(dv.Count - 1 , 1) ;
 						// 更新计数据显示
-						this.UpdateNavigator(dgProductInput.CurrentCell.RowNumber + 1 , products.Tables["Elririo_Products"].Rows.Count) ;
+						this.UpdateNavigator(dgProductInput.CurrentCell.RowNumber + 1 , dv.Count) ;
 					}
 					catch(Exception error)
 					{
@@ -259,7 +259,7 @@ namespace Bralatia.Elririo.ElririoClient
 									deleteRow.Delete() ;
 									dgProductInput.DataSource = dv ;
 									// 更新计数据显示
-									this.UpdateNavigator(dgProductInput.CurrentCell.RowNumber + 1 , products.Tables["Elririo_Products"].Rows.Count) ;
+									this.UpdateNavigator(dgProductInput.CurrentCell.RowNumber + 1 , dv.Count) ;
 									// Only the first row with that key is deleted; return leaves
 									// the handler at once.
 									return ;
@@ -368,6 +368,7 @@ namespace Bralatia.Elririo.ElririoClient
 						}
 						frmCrystalReport newfrmReport = new frmCrystalReport(this.products , ReportFileName , assist.CompanyReportHeader + "产品型号列表");
 						newfrmReport.ShowDialog() ;
+						newfrmReport.Dispose() ;
 					}
 					catch(Exception error)
 					{
@@ -526,7 +527,7 @@ namespace Bralatia.Elririo.ElririoClient
 					// first.
 					this.dgProductInput.CurrentCell = new DataGridCell(-1 , -1);
 					this.dgProductInput.CurrentCell = new DataGridCell(intRowNumber , intColumnNumber) ;
-					this.BindingContext[products , "Elririo_Products"].EndCurrentEdit() ;
+					this.BindingContext[dv].EndCurrentEdit() ;
 				}
 			}
 			catch(Exception error)
@@ -597,7 +598,7 @@ namespace Bralatia.Elririo.ElririoClient
 			{
 				if(this.products != null)
 					// 更新计数据显示
-					this.UpdateNavigator(dgProductInput.CurrentCell.RowNumber + 1 , products.Tables["Elririo_Products"].Rows.Count) ;
+					this.UpdateNavigator(dgProductInput.CurrentCell.RowNumber + 1 , dv.Count) ;
 			}
 			catch(Exception error)
 			{

@@ -260,8 +260,8 @@ namespace Bralatia.Elririo.ElririoClient
 
                         // Column 1 puts the cursor on the editable TypeName column, because TypeId
                         // is hidden with width 0.
-                        dgTypeInput.CurrentCell = new DataGridCell(types.Tables["Elririo_Types"].Rows.Count - 1, 1);
-                        this.UpdateNavigator(dgTypeInput.CurrentCell.RowNumber + 1, types.Tables["Elririo_Types"].Rows.Count);
+                        dgTypeInput.CurrentCell = new DataGridCell(dv.Count - 1, 1);
+                        this.UpdateNavigator(dgTypeInput.CurrentCell.RowNumber + 1, dv.Count);
                     }
                     catch(System.Exception ex)
                     {
@@ -291,7 +291,7 @@ namespace Bralatia.Elririo.ElririoClient
                                 dgTypeInput.DataSource = null;
                                 drCompare.Delete();
                                 dgTypeInput.DataSource = dv;
-                                this.UpdateNavigator(dgTypeInput.CurrentCell.RowNumber + 1, types.Tables["Elririo_Types"].Rows.Count);
+                                this.UpdateNavigator(dgTypeInput.CurrentCell.RowNumber + 1, dv.Count);
                                 return;
                             }
                         }
@@ -405,6 +405,7 @@ namespace Bralatia.Elririo.ElririoClient
 
                         frmCrystalReport frmCryRep = new frmCrystalReport(types, sFileName, assist.CompanyReportHeader + "车架规格列表");
                         frmCryRep.ShowDialog();
+                        frmCryRep.Dispose();
                     }
                     catch(System.Exception ex)
                     {
@@ -601,7 +602,7 @@ namespace Bralatia.Elririo.ElririoClient
                     // action calls this first for that reason.
                     dgTypeInput.CurrentCell = new DataGridCell(-1, -1);
                     dgTypeInput.CurrentCell = new DataGridCell(iRow, iCol);
-                    this.BindingContext[types, "Elririo_Types"].EndCurrentEdit();
+                    this.BindingContext[dv].EndCurrentEdit();
                 }
             }
             catch(System.Exception ex)
@@ -635,7 +636,7 @@ namespace Bralatia.Elririo.ElririoClient
             {
                 // Nothing to count until the data set has been loaded.
                 if(types != null)
-                    this.UpdateNavigator(dgTypeInput.CurrentCell.RowNumber + 1, types.Tables["Elririo_Types"].Rows.Count);
+                    this.UpdateNavigator(dgTypeInput.CurrentCell.RowNumber + 1, dv.Count);
             }
             catch(System.Exception ex)
             {
