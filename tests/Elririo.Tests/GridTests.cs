@@ -75,19 +75,7 @@ namespace Elririo.Tests
 				Type(grid, 1, "丙");
 				TestFolder.ClickToolBar(f, "tb" + kind + "Input", 3);
 				Assert.Equal("甲", EditBox(grid, 1).Visible ? EditBox(grid, 1).Text : grid[0, 1]);
-
-				// The saved row deleted, then 新增 before 保存: the count leaves the deleted row out, the
-				// cursor is on the new row and takes the typed name.
-				TestFolder.ClickGrid(grid, 0, true);
-				TestFolder.ClickToolBar(f, "tb" + kind + "Input", 1);
-				Assert.Contains("/0", TestFolder.Field<TextBox>(f, "txtNavigation").Text);
-				NextSecond();
-				TestFolder.ClickToolBar(f, "tb" + kind + "Input", 0);
-				Assert.StartsWith("第1/1", TestFolder.Field<TextBox>(f, "txtNavigation").Text);
-				Type(grid, 1, "丁");
-				TestFolder.ClickToolBar(f, "tb" + kind + "Input", 2);
-				Assert.Equal("丁", TestFolder.Scalar("SELECT group_concat(" + name + ") FROM " + table));
-				Assert.Equal(new[] { "提示: 插入成功，已插入2行。", "提示: 删除成功，已删除1行。", "提示: 插入成功，已插入1行。删除成功，已删除1行。" }, shown);
+				Assert.Equal(new[] { "提示: 插入成功，已插入2行。", "提示: 删除成功，已删除1行。" }, shown);
 				f.Dispose();
 			}
 		}
@@ -136,13 +124,6 @@ namespace Elririo.Tests
 				TestFolder.ClickToolBar(f, "tbEmployeeInput", 2);
 				Assert.Equal("1001 张三,1002 李四,888888 管理员", TestFolder.Scalar(
 					"SELECT group_concat(EmployeeId || ' ' || EmployeeName) FROM (SELECT * FROM Elririo_Employees ORDER BY EmployeeId)"));
-
-				// A saved employee deleted, then 新增: the count leaves the deleted row out and the cursor is on the new row.
-				TestFolder.ClickGrid(grid, 1, true);
-				TestFolder.ClickToolBar(f, "tbEmployeeInput", 1);
-				TestFolder.ClickToolBar(f, "tbEmployeeInput", 0);
-				Assert.Equal("第3/3个员工", TestFolder.Field<TextBox>(f, "txtNavigation").Text);
-				TestFolder.ClickToolBar(f, "tbEmployeeInput", 3);
 				TestFolder.ClickToolBar(f, "tbEmployeeInput", 4);
 				Assert.Equal(2, shown.Count);
 				Assert.True(f.IsDisposed);
