@@ -3,9 +3,9 @@
 # printer service when no printer exists, and runs under Xvfb where there is no display.
 set -e
 cd "$(dirname "$0")"
-[ -f 002_BralatiaElririoElririoClient/bin/Debug/Bralatia.Elririo.ElririoClient.exe ] || dotnet build Elririo.sln
+[ -f Bralatia.Elririo.ElririoClient/bin/Debug/Bralatia.Elririo.ElririoClient.exe ] || dotnet build Elririo.sln
 bash .ci/printer.sh
-cd 002_BralatiaElririoElririoClient
+cd Bralatia.Elririo.ElririoClient
 [ -f Data/Elririo.mdb ] || sqlite3 Data/Elririo.mdb < Data/Elririo.sql
 mkdir -p Data/Backup
 if [ -n "${DISPLAY:-}" ]; then exec mono bin/Debug/Bralatia.Elririo.ElririoClient.exe

@@ -22,9 +22,9 @@ namespace Elririo.Tests
 		static string FindClient()
 		{
 			string dir = Path.GetDirectoryName(new Uri(typeof(TestFolder).Assembly.CodeBase).LocalPath);
-			while (!Directory.Exists(Path.Combine(dir, "002_BralatiaElririoElririoClient")))
+			while (!Directory.Exists(Path.Combine(dir, "Bralatia.Elririo.ElririoClient")))
 				dir = Path.GetDirectoryName(dir);
-			return Path.Combine(dir, "002_BralatiaElririoElririoClient");
+			return Path.Combine(dir, "Bralatia.Elririo.ElririoClient");
 		}
 
 		/// <summary>Lays the folder anew and makes it the working directory.</summary>
