@@ -56,7 +56,7 @@ namespace Bralatia.Elririo.ElririoClient
 			//
 			InitializeComponent();
 
-			this.MdiParent=(Form)parent;
+			this.MdiParent=parent;
 			assist=iAssist;
 		}
 

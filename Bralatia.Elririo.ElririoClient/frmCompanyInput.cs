@@ -66,7 +66,7 @@ namespace Bralatia.Elririo.ElririoClient
 			InitializeComponent();
 
 			// Makes this form an MDI child of the main window, whose menus Load disables.
-			this.MdiParent=(Form)parent;
+			this.MdiParent=parent;
 			assist=iAssist;
 		}
 
