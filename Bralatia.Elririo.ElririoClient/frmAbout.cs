@@ -20,7 +20,7 @@ namespace Bralatia.Elririo.ElririoClient
 		private System.Windows.Forms.Label lblSupport;
 		private System.Windows.Forms.Label lblMail;
 		private System.Windows.Forms.Label lblWebSite;
-		private System.Windows.Forms.Label lblVersion1;
+		private System.Windows.Forms.Label lblCopyright;
 
 		//帮助类
 		private Assist assist = null ;
@@ -66,7 +66,7 @@ namespace Bralatia.Elririo.ElririoClient
 			this.lblSupport = new System.Windows.Forms.Label();
 			this.lblMail = new System.Windows.Forms.Label();
 			this.lblWebSite = new System.Windows.Forms.Label();
-			this.lblVersion1 = new System.Windows.Forms.Label();
+			this.lblCopyright = new System.Windows.Forms.Label();
 			this.SuspendLayout();
 			// 
 			// ilAbout
@@ -132,14 +132,14 @@ namespace Bralatia.Elririo.ElririoClient
 			this.lblWebSite.Text = "官方网站: http://www.helpdesk.example";
 			this.lblWebSite.Click += new System.EventHandler(this.lblWebSite_Click);
 			// 
-			// lblVersion1
+			// lblCopyright
 			// 
-			this.lblVersion1.BackColor = System.Drawing.Color.White;
-			this.lblVersion1.Location = new System.Drawing.Point(8, 376);
-			this.lblVersion1.Name = "lblVersion1";
-			this.lblVersion1.Size = new System.Drawing.Size(344, 23);
-			this.lblVersion1.TabIndex = 32;
-			this.lblVersion1.Text = "版权所有(C) 2003-2005 示例信息技术有限公司";
+			this.lblCopyright.BackColor = System.Drawing.Color.White;
+			this.lblCopyright.Location = new System.Drawing.Point(8, 376);
+			this.lblCopyright.Name = "lblCopyright";
+			this.lblCopyright.Size = new System.Drawing.Size(344, 23);
+			this.lblCopyright.TabIndex = 32;
+			this.lblCopyright.Text = "版权所有(C) 2003-2005 示例信息技术有限公司";
 			// 
 			// frmAbout
 			// 
@@ -148,7 +148,7 @@ namespace Bralatia.Elririo.ElririoClient
 			this.BackColor = System.Drawing.Color.White;
 			this.ClientSize = new System.Drawing.Size(504, 397);
 			this.ControlBox = false;
-			this.Controls.Add(this.lblVersion1);
+			this.Controls.Add(this.lblCopyright);
 			this.Controls.Add(this.lblWebSite);
 			this.Controls.Add(this.lblMail);
 			this.Controls.Add(this.lblSupport);

@@ -85,7 +85,7 @@ namespace Bralatia.Elririo.ElririoClient
         /// <summary>
         /// Number of rows moved by Previous and Next.
         /// </summary>
-        private int pageCount = 17;
+        private int pageSize = 17;
         #endregion
 
         #region 窗口构造函数
@@ -658,10 +658,10 @@ namespace Bralatia.Elririo.ElririoClient
                     {
                         // Above the first 17 rows, Previous stops at row 0 instead of going
                         // negative. From row 20 it goes to row 3, and from row 10 to row 0.
-                        if(dgCardQuery.CurrentCell.RowNumber < pageCount)
+                        if(dgCardQuery.CurrentCell.RowNumber < pageSize)
                             dgCardQuery.CurrentCell = new DataGridCell(0, dgCardQuery.CurrentCell.ColumnNumber);
                         else
-                            dgCardQuery.CurrentCell = new DataGridCell(dgCardQuery.CurrentCell.RowNumber - pageCount, 
+                            dgCardQuery.CurrentCell = new DataGridCell(dgCardQuery.CurrentCell.RowNumber - pageSize, 
                                 dgCardQuery.CurrentCell.ColumnNumber);
                     }
                     catch(Exception ex)
@@ -674,17 +674,17 @@ namespace Bralatia.Elririo.ElririoClient
                     {
                         // In the first page, with at least 17 rows loaded, the cursor first jumps
                         // to row 16.
-                        if(dgCardQuery.CurrentCell.RowNumber < pageCount && cards.Tables["Elririo_Cards"].Rows.Count >= pageCount)
-                            dgCardQuery.CurrentCell = new DataGridCell(pageCount - 1, dgCardQuery.CurrentCell.ColumnNumber);
+                        if(dgCardQuery.CurrentCell.RowNumber < pageSize && cards.Tables["Elririo_Cards"].Rows.Count >= pageSize)
+                            dgCardQuery.CurrentCell = new DataGridCell(pageSize - 1, dgCardQuery.CurrentCell.ColumnNumber);
                         // This check reads CurrentCell after the assignment above, so both moves
                         // can apply on one click. With 40 rows and the cursor on row 0, the first
                         // step goes to row 16 and this step goes to row 33. When 17 or fewer rows
                         // lie below the current one, it lands on the last row instead.
-                        if(cards.Tables["Elririo_Cards"].Rows.Count - 1 - dgCardQuery.CurrentCell.RowNumber <= pageCount)
+                        if(cards.Tables["Elririo_Cards"].Rows.Count - 1 - dgCardQuery.CurrentCell.RowNumber <= pageSize)
                             dgCardQuery.CurrentCell = new DataGridCell(cards.Tables["Elririo_Cards"].Rows.Count - 1, 
                                 dgCardQuery.CurrentCell.ColumnNumber);
                         else
-                            dgCardQuery.CurrentCell = new DataGridCell(dgCardQuery.CurrentCell.RowNumber + pageCount, 
+                            dgCardQuery.CurrentCell = new DataGridCell(dgCardQuery.CurrentCell.RowNumber + pageSize, 
                                 dgCardQuery.CurrentCell.ColumnNumber);
                     }
                     catch(Exception ex)
@@ -1052,11 +1052,11 @@ namespace Bralatia.Elririo.ElririoClient
                     string iCardId = dgCardQuery[dgCardQuery.CurrentCell.RowNumber, 0].ToString();
                     for(int i=0; i<cards.Tables["Elririo_Cards"].Rows.Count;i++)
                     {
-                        DataRow ItemValue;
-                        ItemValue = cards.Tables["Elririo_Cards"].Rows[i];
-                        if(ItemValue["CardId"].ToString() == iCardId)
+                        DataRow dr;
+                        dr = cards.Tables["Elririo_Cards"].Rows[i];
+                        if(dr["CardId"].ToString() == iCardId)
                         {
-                            frmCardQueryDetail fcqdDetail = new frmCardQueryDetail(ItemValue, assist);
+                            frmCardQueryDetail fcqdDetail = new frmCardQueryDetail(dr, assist);
                             fcqdDetail.ShowDialog(); 
                             fcqdDetail.Dispose();
                             break;

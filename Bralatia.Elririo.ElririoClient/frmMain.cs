@@ -52,7 +52,7 @@ namespace Bralatia.Elririo.ElririoClient
 		private System.Windows.Forms.MenuItem menuItemSand;
 		private System.Windows.Forms.MenuItem menuItemBasin;
 		private System.Windows.Forms.MenuItem menuItemInCloud;
-		private System.Windows.Forms.MenuItem menuItem1;
+		private System.Windows.Forms.MenuItem menuItemMoreImages;
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.MenuItem menuItemHelpSept1;
 		private System.Windows.Forms.MenuItem menuItemHelpNet;
@@ -140,7 +140,7 @@ namespace Bralatia.Elririo.ElririoClient
 			this.menuItemInCloud = new System.Windows.Forms.MenuItem();
 			this.menuItemLittleHouse = new System.Windows.Forms.MenuItem();
 			this.menuItemBasin = new System.Windows.Forms.MenuItem();
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
+			this.menuItemMoreImages = new System.Windows.Forms.MenuItem();
 			this.niElririo = new System.Windows.Forms.NotifyIcon(this.components);
 			// 
 			// mmElririo
@@ -355,7 +355,7 @@ namespace Bralatia.Elririo.ElririoClient
 																						this.menuItemInCloud,
 																						this.menuItemLittleHouse,
 																						this.menuItemBasin,
-																						this.menuItem1});
+																						this.menuItemMoreImages});
 			// 
 			// menuItemIceMountain
 			// 
@@ -405,10 +405,10 @@ namespace Bralatia.Elririo.ElririoClient
 			this.menuItemBasin.Text = "约塞米蒂山谷";
 			this.menuItemBasin.Click += new System.EventHandler(this.menuItemBasin_Click);
 			// 
-			// menuItem1
+			// menuItemMoreImages
 			// 
-			this.menuItem1.Index = 8;
-			this.menuItem1.Text = "更多背景图片";
+			this.menuItemMoreImages.Index = 8;
+			this.menuItemMoreImages.Text = "更多背景图片";
 			// 
 			// niElririo
 			// 

@@ -24,8 +24,8 @@ namespace Bralatia.Elririo.ElririoClient
 		private System.Windows.Forms.TextBox txtOrder1;
 		private System.Windows.Forms.Label lblOrder;
 		private System.Windows.Forms.TextBox txtMachine1;
-		private System.Windows.Forms.Label lblStockSellIdSearch;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label lblMachine;
+		private System.Windows.Forms.Label lblInitialUser;
 		/// <summary>
 		/// 必需的设计器变量。
 		/// </summary>
@@ -76,8 +76,8 @@ namespace Bralatia.Elririo.ElririoClient
 			this.txtOrder1 = new System.Windows.Forms.TextBox();
 			this.lblOrder = new System.Windows.Forms.Label();
 			this.txtMachine1 = new System.Windows.Forms.TextBox();
-			this.lblStockSellIdSearch = new System.Windows.Forms.Label();
-			this.label1 = new System.Windows.Forms.Label();
+			this.lblMachine = new System.Windows.Forms.Label();
+			this.lblInitialUser = new System.Windows.Forms.Label();
 			this.SuspendLayout();
 			// 
 			// btnCancel
@@ -208,23 +208,23 @@ namespace Bralatia.Elririo.ElririoClient
 			this.txtMachine1.TabIndex = 89;
 			this.txtMachine1.Text = "";
 			// 
-			// lblStockSellIdSearch
+			// lblMachine
 			// 
-			this.lblStockSellIdSearch.BackColor = System.Drawing.Color.Transparent;
-			this.lblStockSellIdSearch.Location = new System.Drawing.Point(8, 11);
-			this.lblStockSellIdSearch.Name = "lblStockSellIdSearch";
-			this.lblStockSellIdSearch.Size = new System.Drawing.Size(72, 16);
-			this.lblStockSellIdSearch.TabIndex = 88;
-			this.lblStockSellIdSearch.Text = "注册码";
+			this.lblMachine.BackColor = System.Drawing.Color.Transparent;
+			this.lblMachine.Location = new System.Drawing.Point(8, 11);
+			this.lblMachine.Name = "lblMachine";
+			this.lblMachine.Size = new System.Drawing.Size(72, 16);
+			this.lblMachine.TabIndex = 88;
+			this.lblMachine.Text = "注册码";
 			// 
-			// label1
+			// lblInitialUser
 			// 
-			this.label1.Location = new System.Drawing.Point(8, 104);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(208, 16);
-			this.label1.TabIndex = 98;
-			this.label1.Text = "初始用户名称和密码为：888888";
-			this.label1.TextAlign = System.Drawing.ContentAlignment.TopRight;
+			this.lblInitialUser.Location = new System.Drawing.Point(8, 104);
+			this.lblInitialUser.Name = "lblInitialUser";
+			this.lblInitialUser.Size = new System.Drawing.Size(208, 16);
+			this.lblInitialUser.TabIndex = 98;
+			this.lblInitialUser.Text = "初始用户名称和密码为：888888";
+			this.lblInitialUser.TextAlign = System.Drawing.ContentAlignment.TopRight;
 			// 
 			// frmSoftwareRegisterNow
 			// 
@@ -232,7 +232,7 @@ namespace Bralatia.Elririo.ElririoClient
 			this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
 			this.BackColor = System.Drawing.Color.LightSkyBlue;
 			this.ClientSize = new System.Drawing.Size(224, 125);
-			this.Controls.Add(this.label1);
+			this.Controls.Add(this.lblInitialUser);
 			this.Controls.Add(this.txtOrder4);
 			this.Controls.Add(this.txtOrder3);
 			this.Controls.Add(this.txtOrder2);
@@ -242,7 +242,7 @@ namespace Bralatia.Elririo.ElririoClient
 			this.Controls.Add(this.txtOrder1);
 			this.Controls.Add(this.lblOrder);
 			this.Controls.Add(this.txtMachine1);
-			this.Controls.Add(this.lblStockSellIdSearch);
+			this.Controls.Add(this.lblMachine);
 			this.Controls.Add(this.btnRegisterNet);
 			this.Controls.Add(this.btnCancel);
 			this.Controls.Add(this.btnOk);

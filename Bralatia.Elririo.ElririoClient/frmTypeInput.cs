@@ -118,7 +118,7 @@ namespace Bralatia.Elririo.ElririoClient
 			this.tbTypeInput.ShowToolTips = true;
 			this.tbTypeInput.Size = new System.Drawing.Size(232, 42);
 			this.tbTypeInput.TabIndex = 1;
-			this.tbTypeInput.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.tbColorInput_ButtonClick);
+			this.tbTypeInput.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.tbTypeInput_ButtonClick);
 			// 
 			// tbTypeInputNew
 			// 
@@ -231,7 +231,7 @@ namespace Bralatia.Elririo.ElririoClient
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void tbColorInput_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
+        private void tbTypeInput_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
 		{
 			// The action is chosen by the button's position in the toolbar, not by its Tag.
 			// Reordering the AddRange list changes which action runs, and ZeroButton also relies
