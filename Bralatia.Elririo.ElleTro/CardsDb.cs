@@ -5,7 +5,7 @@ using System.Data.OleDb;
 namespace Bralatia.Elririo.ElleTro
 {
 	/// <summary>
-	/// 摘要：操货卡数据库服务组件。
+	/// 摘要：合格证数据库服务组件。
 	/// </summary>
 	public class CardsDb : AbstractDb
 	{
@@ -26,9 +26,9 @@ namespace Bralatia.Elririo.ElleTro
 		}
 
 		/// <summary>
-		/// 方法：获取全部操货卡信息。
+		/// 方法：获取全部合格证信息。
 		/// </summary>
-		/// <returns>当前数据库中全部操货卡信息。</returns>
+		/// <returns>当前数据库中全部合格证信息。</returns>
 		public DataSet GetCards()
 		{
 			string selectStatement = "SELECT * FROM Elririo_Cards ";
@@ -80,18 +80,18 @@ namespace Bralatia.Elririo.ElleTro
 		}
 
 		/// <summary>
-		/// 方法：获取关键字查询操货卡信息。
+		/// 方法：获取关键字查询合格证信息。
 		/// </summary>
-		/// <param name="iCardId">入厂时间骑手工号。</param>
+		/// <param name="iCardId">出厂编号。</param>
 		/// <param name="iProductName">产品名称。</param>
 		/// <param name="iColorName">颜色名称。</param>
 		/// <param name="iTypeName">类型名称。</param>
 		/// <param name="iFrameId">车架号。</param>
-		/// <param name="iEnginId">发动机号。</param>
-		/// <param name="iStartDate1">入厂时间起始时间。</param>
-		/// <param name="iStartDate2">入厂时间结束时间。</param>
+		/// <param name="iEnginId">电机编号。</param>
+		/// <param name="iStartDate1">出厂日期起始日期。</param>
+		/// <param name="iStartDate2">出厂日期结束日期。</param>
 		/// <param name="iIgnoreDate">是否忽略日期条件。</param>
-		/// <returns>当前数据库中符合关键字查询操货卡信息。</returns>
+		/// <returns>当前数据库中符合关键字查询合格证信息。</returns>
 		public DataSet GetCards(string iCardId, string iProductName, string iColorName, string iTypeName, string iFrameId, string iEnginId, DateTime iStartDate1, DateTime iStartDate2, bool iIgnoreDate)
 		{
 			string products = "SELECT * FROM Elririo_Products ";
@@ -185,9 +185,9 @@ namespace Bralatia.Elririo.ElleTro
 		}
 
 		/// <summary>
-		/// 方法：更新操货卡信息。
+		/// 方法：更新合格证信息。
 		/// </summary>
-		/// <param name="iCards">被更新的操货卡信息。</param>
+		/// <param name="iCards">被更新的合格证信息。</param>
 		/// <returns>功能执行结果。</returns>
 		public string UpdateCards(DataSet iCards)
 		{

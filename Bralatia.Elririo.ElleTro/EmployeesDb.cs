@@ -5,7 +5,7 @@ using System.Data.OleDb;
 namespace Bralatia.Elririo.ElleTro
 {
 	/// <summary>
-	/// 摘要：骑手数据库服务组件。
+	/// 摘要：员工数据库服务组件。
 	/// </summary>
 	public class EmployeesDb : AbstractDb
 	{
@@ -26,9 +26,9 @@ namespace Bralatia.Elririo.ElleTro
 		}
 
 		/// <summary>
-		/// 方法：获取全部骑手信息。
+		/// 方法：获取全部员工信息。
 		/// </summary>
-		/// <returns>当前数据库中全部骑手信息。</returns>
+		/// <returns>当前数据库中全部员工信息。</returns>
 		public DataSet GetEmployees()
 		{
 			string selectStatement = "SELECT * FROM Elririo_Employees ";
@@ -51,11 +51,11 @@ namespace Bralatia.Elririo.ElleTro
 		}
 
 		/// <summary>
-		/// 方法：获取关键字查询骑手信息。
+		/// 方法：获取关键字查询员工信息。
 		/// </summary>
-		/// <param name="iEmployeeId">骑手帐号。</param>
+		/// <param name="iEmployeeId">员工代号。</param>
 		/// <param name="iEmployeeName">姓名。</param>
-		/// <returns>当前数据库中符合关键字查询骑手信息。</returns>
+		/// <returns>当前数据库中符合关键字查询员工信息。</returns>
 		public DataSet GetEmployees(string iEmployeeId, string iEmployeeName)
 		{
 			string selectStatement = "SELECT * FROM Elririo_Employees ";
@@ -93,11 +93,11 @@ namespace Bralatia.Elririo.ElleTro
 		}
 
 		/// <summary>
-		/// 方法：获取用户名和密码查询骑手信息。
+		/// 方法：获取用户名和密码查询员工信息。
 		/// </summary>
-		/// <param name="iEmployeeId">骑手帐号。</param>
-		/// <param name="iEmployeePassword">骑手密码。</param>
-		/// <returns>当前数据库中符合关键字查询骑手信息。</returns>
+		/// <param name="iEmployeeId">员工代号。</param>
+		/// <param name="iEmployeePassword">员工密码。</param>
+		/// <returns>当前数据库中符合关键字查询员工信息。</returns>
 		public DataSet GetEmployeesByIdAndPassword(string iEmployeeId, string iEmployeePassword)
 		{
 			string selectStatement = "SELECT * FROM Elririo_Employees "
@@ -122,9 +122,9 @@ namespace Bralatia.Elririo.ElleTro
 		}
 
 		/// <summary>
-		/// 方法：更新骑手背景图片URL。
+		/// 方法：更新员工背景图片URL。
 		/// </summary>
-		/// <param name="iEmployeeId">骑手帐号。</param>
+		/// <param name="iEmployeeId">员工代号。</param>
 		/// <param name="iImageUrl">图片URL地址。</param>
 		/// <returns>功能执行结果。</returns>
 		public string UpdateEmployeeBackgroundImage(string iEmployeeId,string iImageUrl)
@@ -170,9 +170,9 @@ namespace Bralatia.Elririo.ElleTro
 		}
 
 		/// <summary>
-		/// 方法：更新骑手。
+		/// 方法：更新员工。
 		/// </summary>
-		/// <param name="iEmployees">被更新的骑手。</param>
+		/// <param name="iEmployees">被更新的员工。</param>
 		/// <returns>功能执行结果。</returns>
 		public string UpdateEmployees(DataSet iEmployees)
 		{

@@ -26,7 +26,7 @@ namespace Bralatia.Elririo.ElleTro
 		}
 
 		/// <summary>
-		/// 方法：获取关系时间查询日志信息。
+		/// 方法：按操作时间查询日志信息。
 		/// </summary>
 		/// <param name="iOperationTime1">查询起始时间。</param>
 		/// <param name="iOperationTime2">查询结束时间。</param>

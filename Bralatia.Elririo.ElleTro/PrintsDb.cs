@@ -5,7 +5,7 @@ using System.Data.OleDb;
 namespace Bralatia.Elririo.ElleTro
 {
 	/// <summary>
-	/// 摘要：打印机数据库服务组件。
+	/// 摘要：打印设置数据库服务组件。
 	/// </summary>
 	public class PrintsDb : AbstractDb
 	{
@@ -26,9 +26,9 @@ namespace Bralatia.Elririo.ElleTro
 		}
 
 		/// <summary>
-		/// 方法：获取全部打印机信息。
+		/// 方法：获取全部打印设置信息。
 		/// </summary>
-		/// <returns>当前数据库中全部打印机信息。</returns>
+		/// <returns>当前数据库中全部打印设置信息。</returns>
 		public DataSet GetPrints()
 		{
 			string selectStatement = "SELECT * FROM Elririo_Prints ";
@@ -51,9 +51,9 @@ namespace Bralatia.Elririo.ElleTro
 		}
 
 		/// <summary>
-		/// 方法：更新打印机。
+		/// 方法：更新打印设置。
 		/// </summary>
-		/// <param name="iPrints">被更新的打印机。</param>
+		/// <param name="iPrints">被更新的打印设置。</param>
 		/// <returns>功能执行结果。</returns>
 		public string UpdatePrints(DataSet iPrints)
 		{

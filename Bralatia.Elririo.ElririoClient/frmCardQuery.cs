@@ -902,7 +902,7 @@ namespace Bralatia.Elririo.ElririoClient
         }
         #endregion
 
-        #region 自定义函数UpdateNavigatory(int iPosition, int iRecordCount)
+        #region 自定义函数UpdateNavigator(int iPosition, int iRecordCount)
         private void UpdateNavigator(int iPosition, int iRecordCount)
         {
             // Position is 1-based, so the caller adds 1 to the grid's 0-based row number.
