@@ -984,8 +984,8 @@ namespace Bralatia.Elririo.ElririoClient
             {
                 if(colors != null)
                 {
-                    frmCardInputColor fcrColor = new frmCardInputColor(colors.Tables["Elririo_Colors"]);
-                    fcrColor.ShowDialog();
+                    frmCardInputColor ficColor = new frmCardInputColor(colors.Tables["Elririo_Colors"]);
+                    ficColor.ShowDialog();
                     // Same hand-off as the product picker, through the static colorName.
                     if(colorName != "")
                     {
